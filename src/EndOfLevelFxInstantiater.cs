@@ -1,0 +1,14 @@
+/*
+ * Spawns one copy of the assigned effect group when this object wakes.
+ */
+using UnityEngine;
+
+public class EndOfLevelFxInstantiater : MonoBehaviour 
+{
+	public	GameObject	_fxGroup;
+
+	private void Awake()
+	{
+		Instantiate(_fxGroup);
+	}
+}

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+public class NextLevelButtonControl : MonoBehaviour 
+{	
+	private UIStateToggleBtn _pauseButton;
+
+	
+	private void Start()
+	{
+		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
+		obj.AddInputDelegate(this.PauseButtonDelegate);		
+	}
+	
+	
+	
+	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && !UnitySingleton<GameManager>.Instance.hasSelectedMenuAction)
+		{			
+			UnitySingleton<GameManager>.Instance.LoadNextLevel();		
+		}
+	}	
+	
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class PlayGameServicesManager : MonoBehaviour
+{
+	private void Awake()
+	{
+		PlayGameServices.authenticate();
+	}
+}

@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class ResumeButtonControl : MonoBehaviour 
+{
+	
+	private UIStateToggleBtn _pauseButton;
+	
+	
+	public static event System.Action OnTapResumeButton;
+	
+
+	private void Start()
+	{
+		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
+		obj.AddInputDelegate(this.PauseButtonDelegate);	
+	}
+	
+	
+	
+	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	{
+		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManager>.Instance.paused)
+		{
+			UnitySingleton<GuiManager>.Instance.UnPauseGame();
+			
+			if(OnTapResumeButton != null) OnTapResumeButton();
+		}
+	}
+}

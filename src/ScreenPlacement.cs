@@ -1,0 +1,116 @@
+using UnityEngine;
+
+public class ScreenPlacement : MonoBehaviour
+{
+
+    //Read-only Getters
+    public static Camera guiCamera
+    {
+        get
+        {
+            Camera guiCam = GameObject.FindGameObjectWithTag("GuiCamera").camera;
+            return guiCam;
+        }
+    }
+
+    //register a default z-depth as the z distance between guiCamera and the world origin plane. GUI items will follow this depth layer
+    public static float zDepth
+    {
+        get
+        {
+            return -(guiCamera.transform.position.z);
+        }
+    }
+
+    //returns the screen center as a world position
+    public static Vector3 center
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width / 2, Screen.height / 2, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    //returns a screen position as a world position
+    public static Vector3 bottomCenter
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width / 2, 0, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 topCenter
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width / 2, Screen.height, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 leftCenter
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(0, Screen.height / 2, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 rightCenter
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width, Screen.height / 2, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 bottomLeft
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(0, 0, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 bottomRight
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width, 0, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 topLeft
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(0, Screen.height, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+
+    public static Vector3 topRight
+    {
+        get
+        {
+            Vector3 screenPosition = new Vector3(Screen.width, Screen.height, zDepth);
+            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
+            return worldPoint;
+        }
+    }
+}

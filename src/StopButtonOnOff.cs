@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class StopButtonOnOff : MonoBehaviour
+{
+    void Awake()
+    {
+        if(UnitySingleton<GameManager>.Instance.levelId<4)
+        Destroy(gameObject);
+    }
+
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class TutorialPanelDestroyer : MonoBehaviour
+{
+    void Start()
+    {
+        Destroy(gameObject);
+    }
+}

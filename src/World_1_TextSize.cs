@@ -1,0 +1,45 @@
+using UnityEngine;
+
+public class World_1_TextSize : MonoBehaviour
+{
+    SpriteText _text;
+
+    float _defaultSize = 0.7f;
+    float _newSizeBra = 0.52f;
+
+    void Awake()
+    {
+        _text = GetComponent<SpriteText>();
+
+        if(PlayerPrefs.GetString("Language", "eng") == "bra")
+        {
+            _text.SetCharacterSize(_newSizeBra);
+        }
+        else
+        {
+            _text.SetCharacterSize(_defaultSize);
+        }
+    }
+
+    void OnEnable()
+    {
+        LanguageControl.OnSwitchLanguage += SwitchLanguage;
+    }
+
+    void OnDisable()
+    {
+        LanguageControl.OnSwitchLanguage -= SwitchLanguage;
+    }
+
+    void SwitchLanguage(string language)
+    {
+        if(language == "bra")
+        {
+            _text.SetCharacterSize(_newSizeBra);
+        }
+        else
+        {
+            _text.SetCharacterSize(_defaultSize);
+        }
+    }
+}

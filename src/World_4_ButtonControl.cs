@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class World_4_ButtonControl : MonoBehaviour
+{
+    public static event System.Action OnPressWorld_4_Button; 
+
+    void Start()
+    {
+		IUIObject mytarget = (IUIObject)GetComponent(typeof(IUIObject));
+		mytarget.AddInputDelegate(PlayButtonDelegate);
+	}
+
+    void PlayButtonDelegate(ref POINTER_INFO ptr)
+    {
+        if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.WorldSelection)
+        {
+            MainMenuGuiManager.Instance.menuState = MainMenuGuiManager.MenuState.LevelSelection;
+
+            if(OnPressWorld_4_Button != null)
+                OnPressWorld_4_Button();
+
+            UIManager.instance.blockInput = false;
+            MainMenuSFX.Instance.PlaySFX();
+        }
+    }
+}
