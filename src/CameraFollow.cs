@@ -66,6 +66,8 @@ public class CameraFollow : MonoBehaviour
 	Transform _transform;
 
 	bool _zoomingInOut;
+	bool _changingXOffset;
+	bool _changingYOffset;
 	bool _reset;
 	bool _canClampCameraPos;
 	float _cameraYClampThreshold = 8f;
@@ -160,7 +162,8 @@ public class CameraFollow : MonoBehaviour
 	{
 		get
 		{
-			_xDistance = XDistance();
+			if (!_changingXOffset)
+				_xDistance = XDistance();
 			return _xDistance;
 		}
 		set
@@ -173,7 +176,8 @@ public class CameraFollow : MonoBehaviour
 	{
 		get
 		{
-			_yDistance = YDistance();
+			if (!_changingYOffset)
+				_yDistance = YDistance();
 			return _yDistance;	
 		}
 		set
@@ -333,6 +337,10 @@ public class CameraFollow : MonoBehaviour
 		ZoomInOut.OnZoomInOut += CameraZoomInOut;
 		EndOfLevelTrigger.OnEndOfLevel += FinalZoom;
 		ZoomInOut.OnZoomToDefault += CameraZoomToDefault;
+		XOffsetChangeTrigger.OnChangeXOffset += ChangeXOffset;
+		XOffsetChangeTrigger.OnXOffsetToDefault += XOffsetToDefault;
+		YOffsetChangeTrigger.OnChangeYOffset += ChangeYOffset;
+		YOffsetChangeTrigger.OnYOffsetToDefault += YOffsetToDefault;
 		CheckPointTrigger.CheckPointPosition += CheckPoint;
 		SlidingTrigger.OnSliding += PlayerIsSliding;
 	}
@@ -352,6 +360,10 @@ public class CameraFollow : MonoBehaviour
 		ZoomInOut.OnZoomInOut -= CameraZoomInOut;
 		EndOfLevelTrigger.OnEndOfLevel -= FinalZoom;
 		ZoomInOut.OnZoomToDefault -= CameraZoomToDefault;
+		XOffsetChangeTrigger.OnChangeXOffset -= ChangeXOffset;
+		XOffsetChangeTrigger.OnXOffsetToDefault -= XOffsetToDefault;
+		YOffsetChangeTrigger.OnChangeYOffset -= ChangeYOffset;
+		YOffsetChangeTrigger.OnYOffsetToDefault -= YOffsetToDefault;
 		CheckPointTrigger.CheckPointPosition -= CheckPoint;
 		SlidingTrigger.OnSliding -= PlayerIsSliding;
 	}
@@ -608,6 +620,8 @@ public class CameraFollow : MonoBehaviour
 	void Reset()
 	{
 		_zoomingInOut = false;
+		_changingXOffset = false;
+		_changingYOffset = false;
 		_reset = true;
 
 		Vector3 newPosition;
@@ -654,6 +668,28 @@ public class CameraFollow : MonoBehaviour
 	void CameraZoomToDefault()
 	{
 		_zoomingInOut = false;
+	}
+
+	void ChangeXOffset(float newXOffset)
+	{
+		_changingXOffset = true;
+		xDistance = newXOffset;
+	}
+
+	void XOffsetToDefault()
+	{
+		_changingXOffset = false;
+	}
+
+	void ChangeYOffset(float newYOffset)
+	{
+		_changingYOffset = true;
+		yDistance = newYOffset;
+	}
+
+	void YOffsetToDefault()
+	{
+		_changingYOffset = false;
 	}
 
 	void PlayerIsSliding(bool isSliding)

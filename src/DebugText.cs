@@ -86,12 +86,12 @@ public class DebugText : MonoBehaviour
         {
             // Purchased shows the order id. Cancelled or refunded reports a failure. Any other
             // state falls through to "not found".
-            if (purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
+            if (purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.PURCHASED)
             {
                 guiText.text = purchases[queryPurchaseNumber].orderId + "\nQuerry Success";
             }
-            else if (purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.Cancelled ||
-                purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.Refunded)
+            else if (purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.CANCELLED ||
+                purchases[queryPurchaseNumber].purchaseState == GooglePurchase.GooglePurchaseState.REFUNDED)
             {
                 guiText.text = "Querry Failed! Canceled or Refunded";
             }

@@ -119,7 +119,7 @@ public class GetSaveData : MonoBehaviour
     }
     void Awake()
     {
-        totalDoubleJumpCountOnLevelStart = PlayerPrefs.GetInt("DoubleJumpCount", 0);
+        totalDoubleJumpCountOnLevelStart = PlayerPrefs.GetInt("TotalDoubleJumpCount", 0);
         totalStopCountOnLevelStart = PlayerPrefs.GetInt("TotalStopCount", 0);
         totalRollCountOnLevelStart = PlayerPrefs.GetInt("TotalRollCount", 0);
         totalGlideTimeOnLevelStart = PlayerPrefs.GetInt("TotalGlideTime", 0);

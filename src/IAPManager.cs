@@ -24,6 +24,7 @@ public class IAPManager : MonoBehaviour
 		GoogleIABManager.queryInventoryFailedEvent += QueryInventoryFailedEvent;
 		GoogleIABManager.purchaseSucceededEvent += PurchaseSucceededEvent;
 		GoogleIABManager.purchaseFailedEvent += PurchaseFailedEvent;
+		RestoreButtonControl.OnPressRestoreButton += Restore;
 	}
 	
 	private void OnDisable()
@@ -35,6 +36,7 @@ public class IAPManager : MonoBehaviour
 		GoogleIABManager.queryInventoryFailedEvent -= QueryInventoryFailedEvent;
 		GoogleIABManager.purchaseSucceededEvent -= PurchaseSucceededEvent;
 		GoogleIABManager.purchaseFailedEvent -= PurchaseFailedEvent;
+		RestoreButtonControl.OnPressRestoreButton -= Restore;
 	}
 
 	private void Start()

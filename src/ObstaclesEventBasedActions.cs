@@ -98,7 +98,7 @@ public class ObstaclesEventBasedActions : MonoBehaviour
             foreach (FreeRotation fr in _freeRotations)
             {
                 fr.OnHitObject += HitActions;
-                fr.OnHitObject += ResetAnimation;
+                fr.OnResetAnimation += ResetAnimation;
 
                 // Using FreeRotation script (Rotator)
                 if (receiveEnterEvent)
@@ -131,7 +131,7 @@ public class ObstaclesEventBasedActions : MonoBehaviour
             foreach (FreeRotation fr in _freeRotations)
             {
                 fr.OnHitObject -= HitActions;
-                fr.OnHitObject -= ResetAnimation;
+                fr.OnResetAnimation -= ResetAnimation;
 
                 // Using FreeRotation script (Rotator)
                 if (receiveEnterEvent)

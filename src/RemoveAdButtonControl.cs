@@ -12,7 +12,7 @@ public class RemoveAdButtonControl : MonoBehaviour
 
     void PlayButtonDelegate(ref POINTER_INFO ptr)
     {
-        if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.MainMenu)
+        if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.Default)
         {
             MainMenuGuiManager.Instance.menuState = MainMenuGuiManager.MenuState.Purchasing;
 
