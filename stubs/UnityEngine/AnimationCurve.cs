@@ -40,6 +40,7 @@ namespace UnityEngine
 
 		public AnimationCurve() { }
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+		internal AnimationCurve Copy() { return new AnimationCurve(m_Keys) { preWrapMode = preWrapMode, postWrapMode = postWrapMode }; }
 
 		// A copy, sorted by time.
 		public Keyframe[] keys

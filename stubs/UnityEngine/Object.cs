@@ -130,6 +130,7 @@ namespace UnityEngine
 				if (v == null) continue;
 				object mapped;
 				if (v is Object && map.TryGetValue(v, out mapped)) f.SetValue(o, mapped);
+				else if (v is AnimationCurve) f.SetValue(o, ((AnimationCurve)v).Copy());   // serialized by value, as Unity does
 				else if (v is Array)
 				{
 					Array a = (Array)((Array)v).Clone();

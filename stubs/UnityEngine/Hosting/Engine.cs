@@ -78,6 +78,10 @@ namespace UnityEngine.Hosting
 					if (p.Length == 2 && int.TryParse(p[0], out n) && n >= 0 && n < 32) LayerMask.LayerNames[n] = p[1].Trim();
 				}
 			Physics.ResetWorld();
+			Random.Reseed(0);
+			// the plugin stand-ins' records and readiness
+			global::GoogleIAB.Reset(); global::Chartboost.CBBinding.Reset(); global::AdMobAndroid.Reset();
+			global::VungleAndroid.Reset(); global::PlayGameServices.Reset(); global::GA_Design.Reset();
 		}
 
 		// Loads a scene now: destroys the roots not kept by DontDestroyOnLoad, builds the scene, sends OnLevelWasLoaded.
