@@ -255,8 +255,8 @@ public class AchievementManager : MonoBehaviour {
 			ReportAchievment (achievement);
 		} else if (achievement.type == Achievement.AchievementType.Percentage && !achievement.hasComplete) {		// for Percentage Achievements
 			string saveKey = "Achievement_" + achievement.id + "_Count";
-			PlayerPrefs.SetInt (saveKey , increment);
-			if (achievement.count + increment >= achievement.threshold) {
+			PlayerPrefs.SetInt (saveKey , achievement.count + increment);
+			if (achievement.count >= achievement.threshold) {
 				saveKey = "Achievement_" + achievement.id + "_HasComplete";
 				PlayerPrefs.SetInt (saveKey , 1);
 			}

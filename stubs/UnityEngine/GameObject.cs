@@ -106,13 +106,14 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
-		// Finds a live object by name, or by path "A/B" (a leading '/' asks for a root).
+		// Finds an active object by name, or by path "A/B" (a leading '/' asks for a root); as in Unity, a scene
+		// object is found from the moment it is active in the scene, before its own Awake.
 		public static GameObject Find(string name)
 		{
 			string[] path = name.Split('/');
 			foreach (GameObject go in AllInScene())
 			{
-				if (!go.live) continue;
+				if (!go.Findable) continue;
 				Transform t = go.tr;
 				int i = path.Length - 1;
 				while (i >= 0 && t != null && t.go.name == path[i]) { t = t.parentT; i--; }
@@ -123,16 +124,18 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag(string tag)
 		{
-			foreach (GameObject go in AllInScene()) if (go.live && go.tag == tag) return go;
+			foreach (GameObject go in AllInScene()) if (go.Findable && go.tag == tag) return go;
 			return null;
 		}
 
 		public static GameObject[] FindGameObjectsWithTag(string tag)
 		{
 			List<GameObject> l = new List<GameObject>();
-			foreach (GameObject go in AllInScene()) if (go.live && go.tag == tag) l.Add(go);
+			foreach (GameObject go in AllInScene()) if (go.Findable && go.tag == tag) l.Add(go);
 			return l.ToArray();
 		}
+
+		internal bool Findable { get { return activeInHierarchy && !dying; } }
 
 		// Every object in the scene (not prefabs, not destroyed), active or not.
 		internal static IEnumerable<GameObject> AllInScene()

@@ -61,7 +61,7 @@ namespace UnityEngine
 			List<Object> found = new List<Object>();
 			foreach (GameObject go in GameObject.AllInScene())
 			{
-				if (!go.live) continue;
+				if (!go.Findable) continue;
 				if (type.IsInstanceOfType(go)) found.Add(go);
 				foreach (Component c in go.comps) if (type.IsInstanceOfType(c)) found.Add(c);
 			}

@@ -335,7 +335,7 @@ namespace UnityEngine
 					List<Collider> hits = new List<Collider>();
 					CollisionFlags f;
 					Vector3 moved = Sweep(own, motion, 0f, out f, hits);
-					for (int a = 0; a < 3; a++) if (Math.Abs(moved[a] - motion[a]) > 1e-6f) { Vector3 v = rb.velocity; v[a] = 0f; rb.velocity = v; }
+					for (int a = 0; a < 3; a++) if (Math.Abs(moved[a] - motion[a]) > Eps) { Vector3 v = rb.velocity; v[a] = 0f; rb.velocity = v; }
 					motion = moved;
 					foreach (Collider h in hits) touching.Add(new Pair(own, h));
 				}

@@ -69,13 +69,14 @@ namespace UnityEngine.Hosting
 			Input.Clear();
 			PlayerPrefs.Load();
 			Resources.cache.Clear();
-			string layers = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "Layers.txt");
+			// layer names from the project's settings ("User Layer 9: ClimbUpDown")
+			string layers = Path.Combine(AppContext.BaseDirectory, "ProjectSettings", "TagManager.asset");
 			if (File.Exists(layers))
 				foreach (string line in File.ReadAllLines(layers))
 				{
-					string[] p = line.Trim().Split(new[] { ' ', '\t' }, 2);
-					int n;
-					if (p.Length == 2 && int.TryParse(p[0], out n) && n >= 0 && n < 32) LayerMask.LayerNames[n] = p[1].Trim();
+					int at = line.IndexOf("Layer "), colon = line.IndexOf(':'), n;
+					if (at >= 0 && colon > at && int.TryParse(line.Substring(at + 6, colon - at - 6), out n) && n >= 0 && n < 32)
+						LayerMask.LayerNames[n] = line.Substring(colon + 1).Trim();
 				}
 			Physics.ResetWorld();
 			Random.Reseed(0);

@@ -1,0 +1,389 @@
+// J20 modes, J21 camera, J25 traps, enemies and bosses: the host's Level_N with the pieces of LevelExtras,
+// played with Jump as a player gives it.
+using System;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Hosting;
+using Xunit;
+using Mode = PlayerState.CharacterMode;
+using St = PlayerState.CharacterState;
+
+public class LevelModesTests : GameTest
+{
+	static GameObject P { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	static PlayerState State { get { return P.GetComponent<PlayerState>(); } }
+	static PlayerMotor Motor { get { return P.GetComponent<PlayerMotor>(); } }
+	static Vector3 Pos { get { return P.transform.position; } }
+	static Transform Cam { get { return GameObject.Find("CameraFollow").transform; } }
+	static Transform T(string path) { return GameObject.Find(path).transform; }
+	static bool Until(Func<bool> done, float seconds = 6f) { return Engine.RunUntil(done, seconds); }
+
+	// Level_n as the menu enters it, with the pieces given; after the wipe, Jump starts the run.
+	static void Play(Action pieces, int n = 1)
+	{
+		PlayerPrefs.SetInt("MaxBlueStoneCount", 600);
+		LevelExtras.Add = i => pieces();
+		try { Engine.LoadScene("Level_" + n); } finally { LevelExtras.Add = null; }
+		Assert.True(Until(() => GameManager.Instance._wipeFinished));
+		HostInput.Tap("Jump");
+		Engine.Step();
+	}
+
+	// The player dies (by the piece or a death zone) and the level resets 2 s later.
+	static void DieAndReset()
+	{
+		Assert.True(Until(() => State.isDead, 10f));
+		Assert.True(Until(() => !State.isDead, 3f));
+	}
+
+	// The offset CameraFollow blends toward, per axis.
+	static float Offset(char axis)
+	{
+		object follow = UnityEngine.Object.FindObjectOfType(typeof(CameraFollow));
+		return (float)typeof(CameraFollow).GetField("_" + axis + "OffsetTemp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(follow);
+	}
+
+	static T Zone<T>(float x, float y, Action<T> set = null) where T : MonoBehaviour
+	{
+		return LevelExtras.Zone<T>(new Vector3(x, y, 0f), new Vector3(1f, 4f, 6f), set);
+	}
+
+	[Fact]
+	public void J20_RopeCatchesTheJumpingPlayerAndJumpLetsGo()
+	{
+		Play(() => LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10));
+		Assert.True(Until(() => Pos.x > 14f));
+		HostInput.Tap("Jump");
+		Assert.True(Until(() => State.state == St.Swinging, 2f));
+		Assert.Equal(Mode.Horizontal, State.mode);
+		Assert.True(State.isSwinging);
+		Engine.Run(0.2f);
+		Assert.Equal(0f, Motor.speed);
+		Assert.True(Pos.y > 2f);
+		HostInput.Tap("Jump");
+		Assert.True(Until(() => State.state == St.JumpingFromRope, 1f));
+		Assert.False(State.isSwinging);
+		Assert.True(Motor.vSpeed > 0f);
+		Assert.True(Until(() => State.state == St.Running, 3f));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void J20_SlideZoneSpeedsTheRunUpToItsEnd()
+	{
+		Play(() => { Zone<SlidingTrigger>(20f, 2f); Zone<SlidingTrigger>(40f, 2f, s => s.slideState = SlidingTrigger.TriggerState.end); });
+		Assert.True(Until(() => Pos.x > 21f));
+		Assert.Equal(St.Sliding, State.state);
+		Assert.False(State.canStop);
+		Assert.True(Until(() => Motor.speed == 30f, 2f));
+		Assert.True(Until(() => Pos.x > 41f));
+		Assert.Equal(St.Running, State.state);
+		Assert.True(Until(() => Motor.speed == 16f, 2f));
+	}
+
+	// Fly and swim: the zone switches the mode, Jump held lifts, leaving switches back to running.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void J20_FlyAndSwimLiftWhileJumpIsHeld(bool swim)
+	{
+		Play(() =>
+		{
+			if (swim) LevelExtras.Swim(new Vector3(35f, 3f, 0f), new Vector3(30f, 6f, 6f), true);
+			else { Zone<FlyModeTrigger>(15f, 2f, f => f.canFly = true); LevelExtras.Zone<FlyModeTrigger>(new Vector3(45f, 25f, 0f), new Vector3(1f, 40f, 6f)); }
+		});
+		Assert.True(Until(() => State.mode != Mode.Horizontal));
+		Assert.Equal(swim ? Mode.Swim : Mode.Fly, State.mode);
+		Assert.Equal(swim ? St.SwimDown : St.LiftDown, State.state);
+		Assert.Equal(1.75f, Motor.controller.height);
+		float y = Pos.y;
+		HostInput.Press("Jump");
+		Engine.Run(0.5f);
+		Assert.Equal(swim ? St.SwimUp : St.LiftUp, State.state);
+		Assert.True(Pos.y > y + 1f);
+		Assert.True(Until(() => State.mode == Mode.Horizontal, 3f));
+		HostInput.Release("Jump");
+		Assert.Equal(swim ? St.PadJumping : St.Falling, State.state);
+		Assert.Equal(2f, Motor.controller.height);
+		Assert.True(Until(() => State.state == St.Running, 4f));
+	}
+
+	[Fact]
+	public void J20_ClimbZoneClimbsUpAndTheTopTurnsBackToRunning()
+	{
+		Play(() =>
+		{
+			LevelExtras.ClimbZone(true, new Vector3(15f, 10f, 0f), new Vector3(2f, 20f, 6f));
+			LevelExtras.Zone<HorizontalModeAutoTrigger>(new Vector3(15f, 20f, 0f), new Vector3(4f, 1f, 6f));
+			LevelExtras.Ground(new Vector3(28f, 18.5f, 0f), new Vector3(24f, 1f, 6f));
+		});
+		Assert.True(Until(() => State.mode == Mode.Vertical));
+		Assert.Equal(St.ClimbingUp, State.state);
+		Assert.True(State.isClimbingUp);
+		Assert.Equal(15f, Pos.x, 1);
+		float y = Pos.y;
+		Engine.Run(0.3f);
+		Assert.Equal(y + 13f * 0.3f, Pos.y, 0);
+		Assert.True(Until(() => State.mode == Mode.Horizontal, 3f));
+		Assert.True(Until(() => State.state == St.Running && Pos.y > 19f, 3f));
+	}
+
+	// Jumping pad, Z pad, pull-up and reverse: each sets its mode, state and motion.
+	[Theory]
+	[InlineData("pad")]
+	[InlineData("zpad")]
+	[InlineData("pullup")]
+	[InlineData("reverse")]
+	public void J20_PadsPullUpAndReverseSetModeStateAndMotion(string kind)
+	{
+		Play(() =>
+		{
+			if (kind == "pad") LevelExtras.JumpingPad(new Vector3(15f, 0.5f, 0f), 6f, 20f);
+			if (kind == "zpad") { LevelExtras.ZPad(new Vector3(15f, 1f, 0f), new Vector3(27f, 1f, 12f), 6f, 20f); LevelExtras.Ground(new Vector3(50f, -0.5f, 12f), new Vector3(60f, 1f, 6f)); }
+			if (kind == "pullup") LevelExtras.Zone("PullUpMode", new Vector3(15f, 2f, 0f), new Vector3(3f, 4f, 6f));
+			if (kind == "reverse") Zone<ReverseDirectionTrigger>(15f, 2f, r => r.newDirection = -1);
+		});
+		Assert.True(Until(() => Pos.x > 14f));
+		Engine.Run(0.1f);
+		float y = Pos.y, x = Pos.x;
+		switch (kind)
+		{
+			case "pad":
+				Assert.Equal(St.PadJumping, State.state);
+				Assert.Equal(20f, Motor.speed);
+				Engine.Run(0.2f);
+				Assert.True(Pos.y > y + 1f);
+				break;
+			case "zpad":
+				Assert.Equal(Mode.ZJumping, State.mode);
+				Assert.True(Until(() => State.mode == Mode.Horizontal, 2f));
+				Assert.Equal(12f, Pos.z, 1);
+				Assert.True(Until(() => State.state == St.Running, 2f));
+				break;
+			case "pullup":
+				Assert.Equal(Mode.PullUp, State.mode);
+				Assert.Equal(St.PullingUp, State.state);
+				Engine.Run(0.1f);
+				Assert.True(Pos.y > y);
+				Assert.True(Until(() => State.mode == Mode.Horizontal, 2f));
+				Assert.Equal(St.Running, State.state);
+				break;
+			case "reverse":
+				Assert.Equal(-1, Motor.rotDirection);
+				Engine.Run(0.5f);
+				Assert.True(Pos.x < x);
+				break;
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	[Fact]
+	public void J21_CameraFollowsAndZoomsOutAndBackToDefault()
+	{
+		Play(() => { Zone<ZoomInOut>(20f, 2f, z => z.newZDistance = 30f); Zone<ZoomInOut>(40f, 2f, z => z.toDefault = true); });
+		Assert.True(Until(() => Pos.x > 15f));
+		Assert.Equal(-22f, Cam.position.z, 0);
+		Assert.Equal(Pos.y + 2f, Cam.position.y, 0);
+		Assert.True(Cam.position.x < Pos.x + 2f && Cam.position.x > Pos.x - 8f);
+		Assert.True(Until(() => Pos.x > 38f));
+		Assert.Equal(-30f, Cam.position.z, 0);
+		Assert.True(Until(() => Pos.x > 55f));
+		Assert.Equal(-22f, Cam.position.z, 0);
+	}
+
+	// The X and Y offset triggers move the camera's offset; their to-default twins bring it back.
+	[Theory]
+	[InlineData('x')]
+	[InlineData('y')]
+	public void J21_OffsetTriggerMovesTheOffsetAndItsTwinBringsItBack(char axis)
+	{
+		Play(() =>
+		{
+			if (axis == 'x') { Zone<XOffsetChangeTrigger>(20f, 2f, t => t.newXOffset = 8f); Zone<XOffsetChangeTrigger>(40f, 2f, t => t.toDefault = true); }
+			else { Zone<YOffsetChangeTrigger>(20f, 2f, t => t.newYOffset = 6f); Zone<YOffsetChangeTrigger>(40f, 2f, t => t.toDefault = true); }
+		});
+		Assert.True(Until(() => Pos.x > 15f));
+		Assert.Equal(2f, Offset(axis), 2);
+		Assert.True(Until(() => Pos.x > 38f));
+		Assert.Equal(axis == 'x' ? 8f : 6f, Offset(axis), 2);
+		if (axis == 'y') Assert.Equal(Pos.y + 6f, Cam.position.y, 0);
+		Assert.True(Until(() => Pos.x > 55f));
+		Assert.Equal(2f, Offset(axis), 2);
+		if (axis == 'y') Assert.Equal(Pos.y + 2f, Cam.position.y, 0);
+	}
+
+	[Fact]
+	public void J21_FlyModeWidensTheXOffsetAndRunningTakesTheDefaultBack()
+	{
+		Play(() => { Zone<FlyModeTrigger>(15f, 2f, f => f.canFly = true); LevelExtras.Zone<FlyModeTrigger>(new Vector3(35f, 25f, 0f), new Vector3(1f, 40f, 6f)); });
+		Assert.True(Until(() => Pos.x > 12f));
+		Assert.Equal(2f, Offset('x'), 2);
+		HostInput.Press("Jump");
+		Assert.True(Until(() => Pos.x > 33f));
+		Assert.Equal(Mode.Fly, State.mode);
+		Assert.Equal(4f, Offset('x'), 2);
+		HostInput.Release("Jump");
+		Assert.True(Until(() => State.state == St.Running, 4f));
+		Engine.Run(0.5f);
+		Assert.Equal(2f, Offset('x'), 2);
+	}
+
+	[Fact]
+	public void J21_DeathShakesTheCameraAndTheEndFloatsIt()
+	{
+		Play(() => { });
+		Transform main = T("Main Camera");
+		Assert.True(Until(() => State.isDead, 10f));
+		Engine.Run(0.05f);
+		Assert.NotEqual(0f, main.localPosition.x);
+		Assert.Equal(15f, Offset('z'), 0);
+		DieAndReset();
+		Assert.Equal(22f, Offset('z'), 2);
+		Assert.True(Until(() => Pos.x >= Scenes.Course.JumpBeforePitX));
+		HostInput.Tap("Jump");
+		Assert.True(Until(() => Pos.x >= Scenes.Course.EndOfLevelX, 10f));
+		Vector3 atEnd = main.localPosition;
+		Engine.Run(2f);
+		Assert.NotEqual(atEnd, main.localPosition);
+		Assert.Equal(12f, Offset('z'), 1);
+	}
+
+	[Fact]
+	public void J25_CrusherWakesNearHidesOnItsHitAndComesBackOnReset()
+	{
+		Play(() => LevelExtras.Obstacle(new Vector3(30f, 6f, 0f), false));
+		Transform body = T("StoneCrusher/_Transform");
+		Engine.Run(0.2f);
+		Assert.Equal(0f, body.localPosition.y);
+		Assert.True(Until(() => body.localPosition.y < 0f, 3f));
+		Assert.True(Pos.x > 30f - 30f);
+		Assert.True(Until(() => !body.GetComponent<MeshRenderer>().enabled, 2f));
+		Assert.Equal(-3f, body.localPosition.y, 1);
+		Assert.False(body.GetComponent<BoxCollider>().enabled);
+		DieAndReset();
+		Assert.Equal(0f, body.localPosition.y);
+		Assert.True(body.GetComponent<MeshRenderer>().enabled);
+		Assert.True(body.GetComponent<BoxCollider>().enabled);
+	}
+
+	[Fact]
+	public void J25_RotatorHiddenByAHitStaysHiddenUntilReset()
+	{
+		Play(() => LevelExtras.Obstacle(new Vector3(30f, 6f, 0f), true));
+		MeshRenderer mesh = T("Rotator/_Transform").GetComponent<MeshRenderer>();
+		Assert.True(Until(() => !mesh.enabled, 4f));
+		Assert.Equal(90f, T("Rotator/_Transform").localEulerAngles.z, 1);
+		Engine.Run(1f);
+		Assert.False(mesh.enabled);
+		Assert.False(T("Rotator/_Transform/_Kill").GetComponent<BoxCollider>().enabled);
+		DieAndReset();
+		Assert.True(mesh.enabled);
+		Assert.True(T("Rotator/_Transform/_Kill").GetComponent<BoxCollider>().enabled);
+	}
+
+	static float Read(string kind)
+	{
+		switch (kind)
+		{
+			case "spikes": return T("TrapSpikes/Spikes/Spike_0").localPosition.y;
+			case "piecedStone": return T("Piece_0").position.y;
+			case "topple": return T("_Platform").localPosition.y;
+			case "rollingBall": return T("RollingBall").position.x;
+			case "fireFall": return GameObject.Find("FireFall/_Trigger").GetComponent<BoxCollider>().enabled ? 1f : 0f;
+			case "spikedGround": return GameObject.Find("SpikedGround/_Collider").GetComponent<MeshCollider>().isTrigger ? 1f : 0f;
+			default: return T("ROPE_SPIDER/RopeSpider(Clone)/_Transform").position.y;
+		}
+	}
+
+	// Each trap is still until the player comes, acts, and is back at its start after the reset.
+	[Theory]
+	[InlineData("spikes")]
+	[InlineData("piecedStone")]
+	[InlineData("topple")]
+	[InlineData("rollingBall")]
+	[InlineData("fireFall")]
+	[InlineData("spikedGround")]
+	[InlineData("ropeSpider")]
+	public void J25_TrapsActWhenThePlayerComesAndReturnToStartOnReset(string kind)
+	{
+		Play(() =>
+		{
+			if (kind == "spikes") LevelExtras.SpikeTrap(new Vector3(30f, 0f, 0f));
+			if (kind == "piecedStone") LevelExtras.PiecedStone(new Vector3(30f, 0f, 0f));
+			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(30f, 0f, 0f));
+			if (kind == "rollingBall") LevelExtras.RollingBall(new Vector3(20f, 2f, 0f), new Vector3(60f, 1f, 0f));
+			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(35f, 0f, 0f));
+			if (kind == "spikedGround") LevelExtras.SpikedGround(new Vector3(30f, 0f, 0f));
+			if (kind == "ropeSpider") { LevelExtras.JumpingPad(new Vector3(12f, 0.5f, 0f), 4f, 16f); LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10, true); }
+			Scenes.Death(null, new Vector3(45f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+		});
+		float start = Read(kind);
+		for (int i = 0; i < 120; i++) { Engine.Run(0.05f); Console.WriteLine($"{kind} {i} {Pos} {State.state} {Read(kind)}"); }
+		Assert.True(Until(() => Read(kind) != start, 5f));
+		Assert.True(Pos.x > 10f);
+		DieAndReset();
+		Assert.Equal(start, Read(kind), 2);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Bosses and a path enemy wait at their path's start, go once the player comes near, and are back on reset.
+	[Theory]
+	[InlineData("Boss_1", -15f, typeof(Boss_1_Follow))]
+	[InlineData("Boss_2", 40f, typeof(Boss_2_Follow))]
+	[InlineData("Boss_3", 45f, typeof(Boss_3_Follow))]
+	[InlineData("Boss_4", 40f, typeof(Boss_4_Follow))]
+	[InlineData("Enemy", 40f, typeof(TargetLock))]
+	public void J25_BossesAndPathEnemiesWakeWhenThePlayerComesNear(string name, float startX, Type script)
+	{
+		Play(() =>
+		{
+			Vector3[] path = name == "Enemy" ? new[] { new Vector3(40f, 8f, 5f), new Vector3(40f, 8f, 10f), new Vector3(40f, 8f, 15f) }
+				: new[] { new Vector3(startX, 1f, 0f), new Vector3(startX + 60f, 1f, 0f), new Vector3(startX + 150f, 1f, 0f) };
+			LevelExtras.PathMover(name, new Vector3(50f, 1f, 0f), path, 10f, script);
+			Scenes.Death(null, new Vector3(40f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+		});
+		Transform m = T(name);
+		Vector3 start = m.position;
+		for (int i = 0; i < 120; i++) { Engine.Run(0.05f); Console.WriteLine($"{name} {i} {Pos} {State.state} {m.position}"); }
+		Assert.Equal(startX, start.x);
+		Engine.Run(0.1f);
+		Assert.Equal(start, m.position);
+		Assert.True(Until(() => (m.position - start).magnitude > 1f, 3f));
+		Assert.True(Pos.x > 50f - 45f);
+		if (name == "Enemy")
+		{
+			Assert.True(Until(() => m.GetComponent<BoxCollider>().enabled, 3f));
+			Assert.True(T("Enemy/_Transform").GetComponent<MeshRenderer>().enabled);
+		}
+		DieAndReset();
+		Assert.Equal(start, m.position);
+		if (name == "Enemy") Assert.False(T("Enemy/_Transform").GetComponent<MeshRenderer>().enabled);
+		Assert.Empty(Engine.Exceptions);
+	}
+}
+public class LxDebug : GameTest
+{
+	[Theory]
+	[InlineData("topple")]
+	public void D(string kind)
+	{
+		PlayerPrefs.SetInt("MaxBlueStoneCount", 600);
+		LevelExtras.Add = i => {
+			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(30f, 0f, 0f));
+			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(35f, 0f, 0f));
+			if (kind == "ropeSpider") { LevelExtras.JumpingPad(new Vector3(12f, 0.5f, 0f), 4f, 16f); LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10, true); }
+			if (kind == "Boss_3") LevelExtras.PathMover("Boss_3", new Vector3(50f, 1f, 0f), new[] { new Vector3(45f, 1f, 0f), new Vector3(105f, 1f, 0f), new Vector3(195f, 1f, 0f) }, 10f, typeof(Boss_3_Follow));
+			Scenes.Death(null, new Vector3(45f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+		};
+		Engine.LoadScene("Level_1"); LevelExtras.Add = null;
+		var p = GameObject.FindGameObjectWithTag("Player");
+		Func<string> r = () => kind == "topple" ? GameObject.Find("_Platform").transform.localPosition.y.ToString() : kind == "fireFall" ? GameObject.Find("FireFall/_Trigger").GetComponent<BoxCollider>().enabled.ToString() : kind == "Boss_3" ? GameObject.Find("Boss_3").transform.position.ToString() : (GameObject.Find("ROPE_SPIDER/RopeSpider(Clone)/_Transform") == null ? "nospider" : GameObject.Find("ROPE_SPIDER/RopeSpider(Clone)/_Transform").transform.position.ToString());
+		var prp = p.GetComponent<PlayerResetPosition>();
+		Func<string> f = () => typeof(PlayerResetPosition).GetField("_firstSpawnPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prp) + " cp " + typeof(PlayerResetPosition).GetField("_checkPointPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prp) + " sp " + GameObject.Find("CharacterSpawnPoint").transform.position;
+		Console.WriteLine("START " + f());
+		CheckPointTrigger.CheckPointPosition += (v, d) => Console.WriteLine("CP " + v + " " + Environment.StackTrace);
+		GameManager.OnResetCharacter += () => Console.WriteLine("RESET at " + p.transform.position + f());
+		for (int i = 0; i < 150; i++) { if (i > 110 && i < 140) { for (int j = 0; j < 3; j++) { Engine.Step(); Console.WriteLine($"  step {p.transform.position} {p.GetComponent<PlayerState>().state} {p.GetComponent<PlayerMotor>().speed} {p.GetComponent<PlayerMotor>().rotDirection}"); } } if (i == 60) HostInput.Tap("Jump"); Engine.Run(0.05f); Console.WriteLine($"{i} {p.transform.position} {p.GetComponent<PlayerState>().state} {r()}"); }
+		foreach (var e in Engine.Exceptions) Console.WriteLine(e);
+	}
+}
