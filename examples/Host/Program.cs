@@ -22,6 +22,12 @@ public static class Program
 		}
 		Engine.Run(3f);
 		Console.WriteLine("Language: " + PlayerPrefs.GetString("Language", ""));
+		Scenes.MenuToLevel1();      // Play, World 1, level 1: level 1 starts with the intro
+		Scenes.SkipIntro();         // Skip: Level_1
+		Scenes.PlayLevel1ToEnd();   // Jump starts the run; the player runs the course to its end
+		Scenes.PrintProgress();
+		Scenes.NextLevel();         // Next level: Level_2
+		Console.WriteLine("Script exceptions: " + Engine.Exceptions.Count);
 		Console.WriteLine("Done.");
 	}
 }

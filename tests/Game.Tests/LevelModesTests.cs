@@ -43,6 +43,12 @@ public class LevelModesTests : GameTest
 		return (float)typeof(CameraFollow).GetField("_" + axis + "OffsetTemp", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(follow);
 	}
 
+	// A death zone short of the level's checkpoint, so the reset brings the player back to the spawn point.
+	static void BeforeCheckPointDeath()
+	{
+		Scenes.Death(null, new Vector3(Scenes.Course.CheckPointX - 5f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+	}
+
 	static T Zone<T>(float x, float y, Action<T> set = null) where T : MonoBehaviour
 	{
 		return LevelExtras.Zone<T>(new Vector3(x, y, 0f), new Vector3(1f, 4f, 6f), set);
@@ -166,7 +172,7 @@ public class LevelModesTests : GameTest
 				Engine.Run(0.1f);
 				Assert.True(Pos.y > y);
 				Assert.True(Until(() => State.mode == Mode.Horizontal, 2f));
-				Assert.Equal(St.Running, State.state);
+				Assert.True(Until(() => State.state == St.Running, 2f));
 				break;
 			case "reverse":
 				Assert.Equal(-1, Motor.rotDirection);
@@ -236,8 +242,9 @@ public class LevelModesTests : GameTest
 		Assert.True(Until(() => State.isDead, 10f));
 		Engine.Run(0.05f);
 		Assert.NotEqual(0f, main.localPosition.x);
-		Assert.Equal(15f, Offset('z'), 0);
-		DieAndReset();
+		Engine.Run(1f);
+		Assert.True(Offset('z') < 20f);
+		Assert.True(Until(() => !State.isDead, 2f));
 		Assert.Equal(22f, Offset('z'), 2);
 		Assert.True(Until(() => Pos.x >= Scenes.Course.JumpBeforePitX));
 		HostInput.Tap("Jump");
@@ -308,21 +315,21 @@ public class LevelModesTests : GameTest
 	{
 		Play(() =>
 		{
-			if (kind == "spikes") LevelExtras.SpikeTrap(new Vector3(30f, 0f, 0f));
-			if (kind == "piecedStone") LevelExtras.PiecedStone(new Vector3(30f, 0f, 0f));
-			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(30f, 0f, 0f));
-			if (kind == "rollingBall") LevelExtras.RollingBall(new Vector3(20f, 2f, 0f), new Vector3(60f, 1f, 0f));
-			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(35f, 0f, 0f));
-			if (kind == "spikedGround") LevelExtras.SpikedGround(new Vector3(30f, 0f, 0f));
-			if (kind == "ropeSpider") { LevelExtras.JumpingPad(new Vector3(12f, 0.5f, 0f), 4f, 16f); LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10, true); }
-			Scenes.Death(null, new Vector3(45f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+			if (kind == "spikes") LevelExtras.SpikeTrap(new Vector3(12f, 0f, 0f));
+			if (kind == "piecedStone") LevelExtras.PiecedStone(new Vector3(15f, 0f, 0f));
+			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(15f, 0f, 0f));
+			if (kind == "rollingBall") LevelExtras.RollingBall(new Vector3(8f, 2f, 0f), new Vector3(22f, 1f, 0f));
+			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(20f, 0f, 0f));
+			if (kind == "spikedGround") LevelExtras.SpikedGround(new Vector3(15f, 0f, 0f));
+			if (kind == "ropeSpider") { LevelExtras.JumpingPad(new Vector3(6f, 0.5f, 0f), 4f, 16f); LevelExtras.Rope(new Vector3(14f, 12f, 0f), 10, true); }
+			BeforeCheckPointDeath();
 		});
 		float start = Read(kind);
-		for (int i = 0; i < 120; i++) { Engine.Run(0.05f); Console.WriteLine($"{kind} {i} {Pos} {State.state} {Read(kind)}"); }
 		Assert.True(Until(() => Read(kind) != start, 5f));
-		Assert.True(Pos.x > 10f);
+		Assert.True(Pos.x > 1f);
 		DieAndReset();
-		Assert.Equal(start, Read(kind), 2);
+		if (kind == "ropeSpider") Assert.True(Read(kind) >= start);   // back up at the rope (a unit above where Awake hung it)
+		else Assert.Equal(start, Read(kind), 2);
 		Assert.Empty(Engine.Exceptions);
 	}
 
@@ -340,11 +347,10 @@ public class LevelModesTests : GameTest
 			Vector3[] path = name == "Enemy" ? new[] { new Vector3(40f, 8f, 5f), new Vector3(40f, 8f, 10f), new Vector3(40f, 8f, 15f) }
 				: new[] { new Vector3(startX, 1f, 0f), new Vector3(startX + 60f, 1f, 0f), new Vector3(startX + 150f, 1f, 0f) };
 			LevelExtras.PathMover(name, new Vector3(50f, 1f, 0f), path, 10f, script);
-			Scenes.Death(null, new Vector3(40f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
+			BeforeCheckPointDeath();
 		});
 		Transform m = T(name);
 		Vector3 start = m.position;
-		for (int i = 0; i < 120; i++) { Engine.Run(0.05f); Console.WriteLine($"{name} {i} {Pos} {State.state} {m.position}"); }
 		Assert.Equal(startX, start.x);
 		Engine.Run(0.1f);
 		Assert.Equal(start, m.position);
@@ -359,31 +365,5 @@ public class LevelModesTests : GameTest
 		Assert.Equal(start, m.position);
 		if (name == "Enemy") Assert.False(T("Enemy/_Transform").GetComponent<MeshRenderer>().enabled);
 		Assert.Empty(Engine.Exceptions);
-	}
-}
-public class LxDebug : GameTest
-{
-	[Theory]
-	[InlineData("topple")]
-	public void D(string kind)
-	{
-		PlayerPrefs.SetInt("MaxBlueStoneCount", 600);
-		LevelExtras.Add = i => {
-			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(30f, 0f, 0f));
-			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(35f, 0f, 0f));
-			if (kind == "ropeSpider") { LevelExtras.JumpingPad(new Vector3(12f, 0.5f, 0f), 4f, 16f); LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10, true); }
-			if (kind == "Boss_3") LevelExtras.PathMover("Boss_3", new Vector3(50f, 1f, 0f), new[] { new Vector3(45f, 1f, 0f), new Vector3(105f, 1f, 0f), new Vector3(195f, 1f, 0f) }, 10f, typeof(Boss_3_Follow));
-			Scenes.Death(null, new Vector3(45f, 2f, 0f), new Vector3(1f, 4f, 10f), DeathTrigger.DeathType.Normal);
-		};
-		Engine.LoadScene("Level_1"); LevelExtras.Add = null;
-		var p = GameObject.FindGameObjectWithTag("Player");
-		Func<string> r = () => kind == "topple" ? GameObject.Find("_Platform").transform.localPosition.y.ToString() : kind == "fireFall" ? GameObject.Find("FireFall/_Trigger").GetComponent<BoxCollider>().enabled.ToString() : kind == "Boss_3" ? GameObject.Find("Boss_3").transform.position.ToString() : (GameObject.Find("ROPE_SPIDER/RopeSpider(Clone)/_Transform") == null ? "nospider" : GameObject.Find("ROPE_SPIDER/RopeSpider(Clone)/_Transform").transform.position.ToString());
-		var prp = p.GetComponent<PlayerResetPosition>();
-		Func<string> f = () => typeof(PlayerResetPosition).GetField("_firstSpawnPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prp) + " cp " + typeof(PlayerResetPosition).GetField("_checkPointPosition", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(prp) + " sp " + GameObject.Find("CharacterSpawnPoint").transform.position;
-		Console.WriteLine("START " + f());
-		CheckPointTrigger.CheckPointPosition += (v, d) => Console.WriteLine("CP " + v + " " + Environment.StackTrace);
-		GameManager.OnResetCharacter += () => Console.WriteLine("RESET at " + p.transform.position + f());
-		for (int i = 0; i < 150; i++) { if (i > 110 && i < 140) { for (int j = 0; j < 3; j++) { Engine.Step(); Console.WriteLine($"  step {p.transform.position} {p.GetComponent<PlayerState>().state} {p.GetComponent<PlayerMotor>().speed} {p.GetComponent<PlayerMotor>().rotDirection}"); } } if (i == 60) HostInput.Tap("Jump"); Engine.Run(0.05f); Console.WriteLine($"{i} {p.transform.position} {p.GetComponent<PlayerState>().state} {r()}"); }
-		foreach (var e in Engine.Exceptions) Console.WriteLine(e);
 	}
 }

@@ -286,7 +286,7 @@ public class LevelTests : GameTest
 		Assert.Equal(0, PlayerPrefs.GetInt("Level_4_Objective_1_Success"));
 		Assert.Equal(0, PlayerPrefs.GetInt("Level_4_Objective_2_Success"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Level_4_Objective_3_Success"));
-		Assert.Equal(Scenes.Course.StoneCount, PlayerPrefs.GetInt("Level_4_BlueStoneCount"));
+		Assert.Equal(Scenes.Course.StoneCount + Scenes.Course.StonesAfterCheckPoint.Length, PlayerPrefs.GetInt("Level_4_BlueStoneCount"));
 	}
 
 	[Theory]

@@ -21,9 +21,10 @@ public static partial class Scenes
 		Engine.RegisterScene("TheEnd", TheEnd);
 	}
 
-	// From a loaded Intro: taps Skip and runs until Level_1 is loaded.
+	// From a loaded Intro: a moment in, taps Skip and runs until Level_1 is loaded.
 	public static void SkipIntro()
 	{
+		Engine.Run(2f);   // the Skip button takes input once the scene's wipe has opened
 		Kit.Tap(GameObject.Find("SkipButton"));
 		Engine.RunUntil(() => Application.loadedLevelName == "Level_1", 5f);
 	}

@@ -21,8 +21,9 @@ public static partial class Scenes
 	public static class Course
 	{
 		public static readonly Vector3 Spawn = new Vector3(0f, 1.5f, 0f);
-		public const float FirstStoneX = 6f, StoneStep = 2f, CheckPointX = 31f, PitStart = 70f, PitEnd = 76f;
-		public const int StoneCount = 22;
+		public const float FirstStoneX = 6f, StoneStep = 2f, CheckPointX = 56f, PitStart = 70f, PitEnd = 76f;
+		public const int StoneCount = 22;                                 // from FirstStoneX, StoneStep apart
+		public static readonly float[] StonesAfterCheckPoint = { 58f, 60f, 62f };
 		public static readonly float[] MedallionX = { 82f, 88f, 94f };
 		public const float JumpBeforePitX = 64f, MuteControlX = 120f, EndOfLevelX = 128f, GroundEnd = 160f;
 	}
@@ -38,7 +39,7 @@ public static partial class Scenes
 
 	static partial void AddLevelExtras(int n, GameObject course);
 
-	static AudioClip Clip(string name) { return new AudioClip { name = name, length = 0.5f }; }
+	static AudioClip LevelClip(string name) { return new AudioClip { name = name, length = 0.5f }; }
 
 	static AnimationCurve Linear() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
 
@@ -50,7 +51,7 @@ public static partial class Scenes
 		Kit.Obj("GuiManager", managers, typeof(GuiManager));
 		Kit.Obj("ObjectiveManager", managers, typeof(ObjectiveManager));
 		Kit.Obj("GetSaveData", managers, typeof(GetSaveData));
-		Kit.Obj("InGameButtonClicks", managers, typeof(InGameButtonClicks)).GetComponent<InGameButtonClicks>().buttonSfx = Clip("buttonClick");
+		Kit.Obj("InGameButtonClicks", managers, typeof(InGameButtonClicks)).GetComponent<InGameButtonClicks>().buttonSfx = LevelClip("buttonClick");
 		GlobalManagerController g = Kit.Obj("GlobalManagerController", managers, typeof(GlobalManagerController)).GetComponent<GlobalManagerController>();
 		g.wipeManager = WipePrefab();
 		GameObject sfx = Kit.Prefab("SFX", typeof(AudioManager));
@@ -99,6 +100,7 @@ public static partial class Scenes
 		Box("Ground_2", course, new Vector3((Course.PitEnd + Course.GroundEnd) / 2f, -0.5f, 0f), new Vector3(Course.GroundEnd - Course.PitEnd, 1f, 10f), false);
 		GameObject stones = Group("BLUE_STONES", course);
 		for (int i = 0; i < Course.StoneCount; i++) BlueStone(stones, new Vector3(Course.FirstStoneX + Course.StoneStep * i, 1f, 0f));
+		foreach (float x in Course.StonesAfterCheckPoint) BlueStone(stones, new Vector3(x, 1f, 0f));
 		GameObject medallions = Group("MEDALLIONS", course);
 		foreach (float x in Course.MedallionX) Medallion(medallions, new Vector3(x, 1f, 0f));
 		CheckPoint(course, new Vector3(Course.CheckPointX, 0f, 0f));
@@ -116,7 +118,7 @@ public static partial class Scenes
 			GameObject m = Resources.Load("AUDIO/Music/Music_World_" + w) as GameObject;
 			if (m == null || m.GetComponent<MainMenuMusic>() != null) continue;
 			m.tag = "MusicTransform";
-			m.AddComponent<MainMenuMusic>().mainTheme = Clip("Music_World_" + w);
+			m.AddComponent<MainMenuMusic>().mainTheme = LevelClip("Music_World_" + w);
 		}
 	}
 
@@ -197,7 +199,7 @@ public static partial class Scenes
 		GameObject star = Kit.Prefab("StarSolid");
 		Kit.Obj("StarFX", star, typeof(ParticleSystem));
 		star.AddComponent<UIPanel>();
-		star.AddComponent<StarPanel>().sfx = Clip("star");
+		star.AddComponent<StarPanel>().sfx = LevelClip("star");
 		o.starSolid = star;
 		o.starBackground = Kit.Prefab("StarBackground", typeof(MeshRenderer));
 		o.objectiveMainPanel = Kit.Prefab("ObjectiveMainPanel", typeof(UIPanel), typeof(ObjectiveMainPanel));
@@ -212,8 +214,8 @@ public static partial class Scenes
 		GameObject mesh = Kit.Obj("MeshTransform", p);
 		GameObject model = Kit.Obj("Model", mesh, typeof(Animation), typeof(SkinnedMeshRenderer), typeof(AudioSource));
 		PlayerSFX s = model.AddComponent<PlayerSFX>();
-		s.footStep = Clip("footStep"); s.jump = Clip("jump"); s.doubleJump = Clip("doubleJump"); s.roll = Clip("roll");
-		s.slidingOnIce = Clip("slidingOnIce"); s.jumpWhileClimbUpDown = Clip("jumpWhileClimbUpDown"); s.climbUpDown = Clip("climbUpDown"); s.wallSlide = Clip("wallSlide");
+		s.footStep = LevelClip("footStep"); s.jump = LevelClip("jump"); s.doubleJump = LevelClip("doubleJump"); s.roll = LevelClip("roll");
+		s.slidingOnIce = LevelClip("slidingOnIce"); s.jumpWhileClimbUpDown = LevelClip("jumpWhileClimbUpDown"); s.climbUpDown = LevelClip("climbUpDown"); s.wallSlide = LevelClip("wallSlide");
 		GameObject neck = Kit.Obj("neck", model);
 		Kit.Obj("handRight", neck);
 		Kit.Obj("frontHeel", p).transform.localPosition = new Vector3(0f, -0.9f, 0.4f);
@@ -301,7 +303,7 @@ public static partial class Scenes
 		c.eyeBottomClosed = Kit.Obj("EyeBottomClosed", go, typeof(MeshRenderer));
 		c.heartGlowObject = Kit.Obj("HeartGlow", go, typeof(MeshRenderer));
 		c.fx = Kit.Obj("CheckPointFX", go, typeof(CheckPointFX));
-		c.sfx = Clip("checkPoint");
+		c.sfx = LevelClip("checkPoint");
 		c.animationCurve = Linear();
 		c.heartDesiredColor = new[] { Color.blue, Color.green, Color.red, Color.yellow };
 		return go;
@@ -332,6 +334,7 @@ public static partial class Scenes
 	// From a loaded Level_1: waits for the wipe, presses Jump to start the run, jumps the pit and runs to the end.
 	public static void PlayLevel1ToEnd()
 	{
+		if (Application.loadedLevelName != "Level_1") { Console.WriteLine("Level_1 is not loaded (" + Application.loadedLevelName + ")"); return; }
 		Engine.RunUntil(() => GameManager.Instance._wipeFinished, 5f);
 		HostInput.Tap("Jump");
 		Engine.RunUntil(() => Player.transform.position.x >= Course.JumpBeforePitX, 20f);

@@ -264,6 +264,8 @@ public static class LevelExtras
 		GameObject b = Part("RollingBall", g, ball - onTrigger, typeof(MeshRenderer));
 		b.AddComponent<SphereCollider>().radius = 1f;
 		b.AddComponent<Rigidbody>();
+		GameObject hit = Part("_Hit", b, Vector3.zero, typeof(DeathTrigger));
+		Box(hit, new Vector3(2.2f, 2.2f, 2.2f), true);
 		RollingBall r = b.AddComponent<RollingBall>();
 		r.dustFX = Fx("DustFX"); r.rollSfx = Clip();
 		return Wake(g);
@@ -273,7 +275,7 @@ public static class LevelExtras
 	public static GameObject FireFall(Vector3 pos)
 	{
 		GameObject g = Group("FireFall", pos);
-		Near(g, Vector3.zero, 30f);
+		Near(g, Vector3.zero, 15f);
 		GameObject t = Part("_Trigger", g, new Vector3(0f, 3f, 0f), typeof(DeathTrigger));
 		t.GetComponent<DeathTrigger>().deathType = DeathTrigger.DeathType.DieByFire;
 		FireFall f = g.AddComponent<FireFall>();

@@ -6,11 +6,9 @@ using UnityEngine.Hosting;
 
 public static partial class Scenes
 {
-	static readonly string[] languageStates = { "turkish", "english", "german", "french", "spanish", "italian", "portuguese" };
-
 	static partial void RegisterMenu()
 	{
-		Engine.RegisterScene("MainMenu", MainMenu);
+		Engine.RegisterScene("MainMenu", MainMenuScene.Build);
 	}
 
 	// From a loaded MainMenu: Play, the World 1 button, LevelButton_1, then frames until Intro is loaded.
@@ -24,7 +22,14 @@ public static partial class Scenes
 		Engine.RunUntil(() => Application.loadedLevelName == "Intro", 5f);
 	}
 
-	static void MainMenu()
+}
+
+// The MainMenu scene's builder and its parts.
+static class MainMenuScene
+{
+	static readonly string[] languageStates = { "turkish", "english", "german", "french", "spanish", "italian", "portuguese" };
+
+	public static void Build()
 	{
 		// cameras: the main camera rides the camera panel that MainMenuCameraMove moves; the GUI camera is found by its tag
 		GameObject cameras = Kit.Obj("CAMERAS", null);
