@@ -3,7 +3,6 @@
 // every part exists before the first Awake (inside a scene builder they wake with the scene).
 using System;
 using UnityEngine;
-using UnityEngine.Hosting;
 
 // Level.cs leaves this hook to add pieces to Level_n before it wakes; LevelExtras.Add is set by whoever wants them.
 public static partial class Scenes
@@ -321,37 +320,6 @@ public static class LevelExtras
 		Part("_PathGenerator", path, Vector3.zero, typeof(PathGenerator)).GetComponent<PathGenerator>().numberOfPoints = 4;
 		for (int i = 0; i < waypoints.Length; i++) Part("WP_" + i, path, waypoints[i], typeof(Waypoint));
 		Part("_BossResetPoint", path, waypoints[0]);
-		return Wake(g);
-	}
-
-	// A boss's trigger on its path: a speed (and animation) change, or Boss 2's projectile.
-	public static GameObject BossTrigger(Vector3 pos, bool projectile, float newSpeed = 0f)
-	{
-		if (projectile)
-			return Zone<Boss_2_InstantiateProjectileTrigger>(pos, new Vector3(2f, 10f, 10f), b => b.projectile = Fx("Projectile")).gameObject;
-		return Zone<BossActionTrigger>(pos, new Vector3(2f, 10f, 10f), b => { b.overrideSpeed = true; b.newSpeed = newSpeed; b.overrideAnimation = true; }).gameObject;
-	}
-
-	// A mesh that turns to face the player while it is seen.
-	public static GameObject LookAtEnemy(Vector3 pos)
-	{
-		GameObject g = Group("LookAtEnemy", pos);
-		g.AddComponent<SimpleMeshLookAt>();
-		Part("_Mesh", g, Vector3.zero, typeof(MeshRenderer), typeof(OnBecameVisibleEvent));
-		return Wake(g);
-	}
-
-	// A spider hanging on its line, drawn from the line's start to the spider while the player is near.
-	public static GameObject HangingSpider(Vector3 pos)
-	{
-		GameObject g = Group("SpiderEnemy_Group", pos);
-		Near(g, Vector3.zero, 30f);
-		GameObject s = Part("SpiderEnemy", g, Vector3.zero);
-		Part("_RopeStart", s, new Vector3(0f, 8f, 0f), typeof(LineRenderer));
-		GameObject body = Part("_Transform", s, new Vector3(0f, 3f, 0f), typeof(MeshRenderer));
-		Box(body, new Vector3(1f, 1f, 1f), true);
-		body.AddComponent<DeathTrigger>();
-		s.AddComponent<SpiderEnemyRope>();
 		return Wake(g);
 	}
 }
