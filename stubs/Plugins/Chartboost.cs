@@ -1,7 +1,7 @@
 // Stand-in for the Chartboost ads plugin (Chartboost.CBBinding, Chartboost.CBManager): cacheInterstitial makes
 // an interstitial ready at its location; showInterstitial shows a ready one (recorded in Shown), which is used up
 // and dismissed at once (didDismissInterstitialEvent); showing at a location with none ready raises
-// didFailToLoadInterstitialEvent. As an ad leaves at once, none is ever on screen to take a Back press.
+// didFailToLoadInterstitialEvent, as does a cache request while the network has no ad to give (set by tests). As an ad leaves at once, none is ever on screen to take a Back press.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -16,6 +16,7 @@ namespace Chartboost
 		public static string AppId { get; private set; }
 		public static bool Paused { get; private set; }
 		public static IReadOnlyList<string> Shown { get { return shown; } }	// locations, in order
+		internal static bool noFill;
 
 		internal static void Reset()
 		{
@@ -23,6 +24,7 @@ namespace Chartboost
 			shown.Clear();
 			AppId = null;
 			Paused = false;
+			noFill = false;
 		}
 
 		public static void init(string appId, string appSignature)
@@ -32,6 +34,10 @@ namespace Chartboost
 
 		public static void cacheInterstitial(string location)
 		{
+			if (noFill) {
+				CBManager.RaiseFailToLoad(location, CBManager.CBImpressionError.NoAdFound);
+				return;
+			}
 			cached.Add(location);
 		}
 

@@ -201,6 +201,18 @@ public class ServicesTests : GameTest
 		Assert.Single(Chartboost.CBBinding.Shown);
 	}
 
+	// With no Chartboost ad to cache, the in-game manager retries it three times, then falls back to AdMob.
+	[Fact]
+	public void J34_FailedCachesAreRetriedThenAdMobIsShown()
+	{
+		Chartboost.CBBinding.noFill = true;
+		Level(5, typeof(AdInitManager));
+		Engine.Run(6f);
+		GameManager.Instance.RestartLevel();
+		Assert.Empty(Chartboost.CBBinding.Shown);
+		Assert.Single(AdMobAndroid.Shown);
+	}
+
 	// Level exits show the interstitial, but not on the boss levels, whose Next shows a video.
 	[Theory]
 	[InlineData(5, "Restart", 1, 0)]
