@@ -110,9 +110,10 @@ public class MenuTests : GameTest
 	public void J7_LanguageToggleSwitchesEveryLabelAndSizeAtOnce()
 	{
 		PlayerPrefs.SetString("Language", "eng");
+		PlayerPrefs.SetInt("Level_21_Unlock", 1);
 		Load();
 		Tap("OptionsButton", "LanguageToggle");
-		Assert.Equal("ger", PlayerPrefs.GetString("Language"));
+		Assert.Equal("ger", PlayerPrefs.GetString("Language", ""));
 		Assert.Equal(Xml("Play", "ger"), Text("PlayButtonText"));
 		Assert.Equal(Xml("Back", "ger"), Text("BackButtonText"));
 		Assert.Equal(0.6f, GameObject.Find("World_3_Button").transform.Find("WorldName").GetComponent<SpriteText>().characterSize);
@@ -129,7 +130,7 @@ public class MenuTests : GameTest
 		for (int i = 0; i < 7; i++)
 		{
 			Tap("LanguageToggle");
-			seen += PlayerPrefs.GetString("Language") + " ";
+			seen += PlayerPrefs.GetString("Language", "") + " ";
 		}
 		Assert.Equal("eng ger fre spa ita bra tur ", seen);
 	}
@@ -195,6 +196,11 @@ public class MenuTests : GameTest
 		Tap("QuitNoButton");
 		Assert.Equal(State.Default, Menu);
 		Assert.Equal("Dismiss Back", Panel("QuitPanel").LastTransition);
+		HostInput.Tap("Escape");
+		Engine.Run(0.1f);
+		HostInput.Tap("Escape");
+		Engine.Run(0.1f);
+		Assert.Equal(State.Default, Menu);
 		Assert.False(Engine.QuitRequested);
 	}
 

@@ -39,7 +39,7 @@ static class MainMenuScene
 		gui.orthographicSize = 5f;
 		gui.transform.position = new Vector3(0f, 0f, -10f);
 
-		// managers (AudioManager joins MANAGERS as UnitySingleton makes it, when the menu music first asks for it)
+		// managers
 		GameObject managers = Kit.Obj("MANAGERS", null);
 		Kit.Obj("MainMenuManager", managers, typeof(MainMenuManager), typeof(MainMenuGuiManager));
 		Kit.Obj("IAPManager", managers, typeof(IAPManager));
@@ -61,7 +61,8 @@ static class MainMenuScene
 		sfx.buttonSFX = Clip("ButtonClick");
 		sfx.buttonErrorSFX = Clip("ButtonError");
 		sfx.extraLevelUnlock = Clip("ExtraLevelUnlock");
-		audio.menuMusic = Kit.Prefab("MainMenuMusic", typeof(MainMenuMusic));
+		// AudioManager rides on the music prefab, so it wakes after the menu music and its Start finds the theme playing
+		audio.menuMusic = Kit.Prefab("MainMenuMusic", typeof(MainMenuMusic), typeof(AudioManager));
 		audio.menuMusic.tag = "MusicTransform";
 		audio.menuMusic.GetComponent<MainMenuMusic>().mainTheme = Clip("MainTheme");
 
