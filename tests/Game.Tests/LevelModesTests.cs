@@ -347,6 +347,11 @@ public class LevelModesTests : GameTest
 			Vector3[] path = name == "Enemy" ? new[] { new Vector3(40f, 8f, 5f), new Vector3(40f, 8f, 10f), new Vector3(40f, 8f, 15f) }
 				: new[] { new Vector3(startX, 1f, 0f), new Vector3(startX + 60f, 1f, 0f), new Vector3(startX + 150f, 1f, 0f) };
 			LevelExtras.PathMover(name, new Vector3(50f, 1f, 0f), path, 10f, script);
+			if (name == "Boss_2")   // the boss (a kinematic body, so triggers see it) fires its projectile as it passes the trigger
+			{
+				GameObject.Find("Boss_2").AddComponent<Rigidbody>().isKinematic = true;
+				LevelExtras.Zone<Boss_2_InstantiateProjectileTrigger>(new Vector3(startX + 10f, 1f, 0f), new Vector3(1f, 4f, 6f), t => t.projectile = Kit.Prefab("Projectile"));
+			}
 			BeforeCheckPointDeath();
 		});
 		Transform m = T(name);
@@ -356,6 +361,7 @@ public class LevelModesTests : GameTest
 		Assert.Equal(start, m.position);
 		Assert.True(Until(() => (m.position - start).magnitude > 1f, 3f));
 		Assert.True(Pos.x > 50f - 45f);
+		if (name == "Boss_2") Assert.True(Until(() => GameObject.Find("Projectile(Clone)") != null, 3f));
 		if (name == "Enemy")
 		{
 			Assert.True(Until(() => m.GetComponent<BoxCollider>().enabled, 3f));

@@ -316,6 +316,7 @@ public static class LevelExtras
 		p.moveBy = MoveAlongPath.MoveBy.Speed; p.speed = speed; p.speedCurve = One();
 		foreach (Type t in scripts) m.AddComponent(t);
 		if (m.GetComponent<TargetLock>() != null) { m.GetComponent<TargetLock>()._animationCurve = One(); m.GetComponent<TargetLock>().sfx = Clip(); }
+		if (m.GetComponent<Boss_2_Follow>() != null) m.GetComponent<Boss_2_Follow>()._bossShooting = m.GetComponent<Boss_2_Follow>()._bossFlee = Clip();
 		if (name.StartsWith("Boss")) m.tag = "Boss";
 		Part("_PathGenerator", path, Vector3.zero, typeof(PathGenerator)).GetComponent<PathGenerator>().numberOfPoints = 4;
 		for (int i = 0; i < waypoints.Length; i++) Part("WP_" + i, path, waypoints[i], typeof(Waypoint));
