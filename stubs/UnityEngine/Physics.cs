@@ -280,6 +280,10 @@ namespace UnityEngine
 			Transform root = self.transform;
 			List<Shape> solids = Live().FindAll(s => !s.c.isTrigger && !Under(s.c.transform, root) && !Ignored(self, s.c));
 			Vector3 boxLo = lo, done = Vector3.zero;
+			// a controller whose feet sank into a solid below its centre (it grew, or the ground came up) is pushed out on top
+			if (step > 0f)
+				foreach (Shape s in solids)
+					if (Overlap(lo, hi, s.lo, s.hi, -1) && (lo.y + hi.y) * 0.5f > s.hi.y) { float up = s.hi.y - lo.y + Eps; lo.y += up; hi.y += up; }
 			foreach (int a in new[] { 0, 2, 1 })
 			{
 				float m = motion[a], d = m;
