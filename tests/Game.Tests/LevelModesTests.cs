@@ -87,16 +87,19 @@ public class LevelModesTests : GameTest
 		Assert.True(Until(() => Motor.speed == 16f, 2f));
 	}
 
-	// Fly and swim: the zone switches the mode, Jump held lifts, leaving switches back to running.
+	// Fly and swim: the zone switches the mode, Jump held lifts (no faster than 5 in a wind zone), leaving switches back to running.
 	[Theory]
-	[InlineData(false)]
-	[InlineData(true)]
-	public void J20_FlyAndSwimLiftWhileJumpIsHeld(bool swim)
+	[InlineData("fly")]
+	[InlineData("swim")]
+	[InlineData("wind")]
+	public void J20_FlyAndSwimLiftWhileJumpIsHeld(string kind)
 	{
+		bool swim = kind == "swim";
 		Play(() =>
 		{
 			if (swim) LevelExtras.Swim(new Vector3(35f, 3f, 0f), new Vector3(30f, 6f, 6f), true);
 			else { Zone<FlyModeTrigger>(15f, 2f, f => f.canFly = true); LevelExtras.Zone<FlyModeTrigger>(new Vector3(45f, 25f, 0f), new Vector3(1f, 40f, 6f)); }
+			if (kind == "wind") LevelExtras.Zone<FlyModeWindSpeedChangeTrigger>(new Vector3(30f, 20f, 0f), new Vector3(28f, 40f, 6f), w => w.windSpeed = 3f);
 		});
 		Assert.True(Until(() => State.mode != Mode.Horizontal));
 		Assert.Equal(swim ? Mode.Swim : Mode.Fly, State.mode);
@@ -104,9 +107,10 @@ public class LevelModesTests : GameTest
 		Assert.Equal(1.75f, Motor.controller.height);
 		float y = Pos.y;
 		HostInput.Press("Jump");
-		Engine.Run(0.5f);
+		Engine.Run(kind == "wind" ? 1f : 0.5f);
 		Assert.Equal(swim ? St.SwimUp : St.LiftUp, State.state);
 		Assert.True(Pos.y > y + 1f);
+		Assert.True(kind == "wind" ? Motor.vSpeed <= 5f : Motor.vSpeed > 5f);
 		Assert.True(Until(() => State.mode == Mode.Horizontal, 3f));
 		HostInput.Release("Jump");
 		Assert.Equal(swim ? St.PadJumping : St.Falling, State.state);
@@ -114,14 +118,17 @@ public class LevelModesTests : GameTest
 		Assert.True(Until(() => State.state == St.Running, 4f));
 	}
 
+	// Up a climb zone onto a ledge, off its end into a down zone and down to the ground; each end turns back to running.
 	[Fact]
-	public void J20_ClimbZoneClimbsUpAndTheTopTurnsBackToRunning()
+	public void J20_ClimbZonesClimbUpAndDownAndTheirEndsTurnBackToRunning()
 	{
 		Play(() =>
 		{
 			LevelExtras.ClimbZone(true, new Vector3(15f, 10f, 0f), new Vector3(2f, 20f, 6f));
 			LevelExtras.Zone<HorizontalModeAutoTrigger>(new Vector3(15f, 20f, 0f), new Vector3(4f, 1f, 6f));
 			LevelExtras.Ground(new Vector3(28f, 18.5f, 0f), new Vector3(24f, 1f, 6f));
+			LevelExtras.ClimbZone(false, new Vector3(42f, 10f, 0f), new Vector3(2f, 18f, 6f));
+			LevelExtras.Zone<HorizontalModeAutoTrigger>(new Vector3(42f, 1.5f, 0f), new Vector3(4f, 1f, 6f));
 		});
 		Assert.True(Until(() => State.mode == Mode.Vertical));
 		Assert.Equal(St.ClimbingUp, State.state);
@@ -132,6 +139,28 @@ public class LevelModesTests : GameTest
 		Assert.Equal(y + 13f * 0.3f, Pos.y, 0);
 		Assert.True(Until(() => State.mode == Mode.Horizontal, 3f));
 		Assert.True(Until(() => State.state == St.Running && Pos.y > 19f, 3f));
+		Assert.True(Until(() => State.state == St.ClimbingDown, 3f));
+		Assert.True(State.isClimbingDown);
+		Assert.Equal(42f, Pos.x, 1);
+		y = Pos.y;
+		Engine.Run(0.3f);
+		Assert.Equal(y - 13f * 0.3f, Pos.y, 0);
+		Assert.True(Until(() => State.mode == Mode.Horizontal && State.state == St.Running, 3f));
+		Assert.True(Pos.y < 1.5f && Pos.x > 42f);
+	}
+
+	// Jump while climbing leaps sideways to the climb zone beside and climbs on there.
+	[Fact]
+	public void J20_JumpWhileClimbingLeapsToTheClimbBeside()
+	{
+		Play(() => { LevelExtras.ClimbZone(true, new Vector3(15f, 10f, 0f), new Vector3(1f, 20f, 6f)); LevelExtras.ClimbZone(true, new Vector3(22f, 14f, 0f), new Vector3(1f, 20f, 6f)); });
+		Assert.True(Until(() => State.state == St.ClimbingUp));
+		Engine.Run(0.2f);
+		HostInput.Tap("Jump");
+		Engine.Step();
+		Assert.Equal(St.JumpingRight, State.state);
+		Assert.True(Until(() => State.state == St.ClimbingUp, 2f));
+		Assert.Equal(22f, Pos.x, 1);
 	}
 
 	// Jumping pad, Z pad, pull-up and reverse: each sets its mode, state and motion.
@@ -292,7 +321,8 @@ public class LevelModesTests : GameTest
 	{
 		switch (kind)
 		{
-			case "spikes": return T("TrapSpikes/Spikes/Spike_0").localPosition.y;
+			case "spikes": case "reverseSpikes": return T("TrapSpikes/Spikes/Spike_0").localPosition.y;
+			case "spider": return GameObject.Find("SpiderEnemy/Spider/_RopeStart").GetComponent<LineRenderer>().positions[1].y;
 			case "piecedStone": return T("Piece_0").position.y;
 			case "topple": return T("_Platform").localPosition.y;
 			case "rollingBall": return T("RollingBall").position.x;
@@ -305,6 +335,8 @@ public class LevelModesTests : GameTest
 	// Each trap is still until the player comes, acts, and is back at its start after the reset.
 	[Theory]
 	[InlineData("spikes")]
+	[InlineData("reverseSpikes")]
+	[InlineData("spider")]
 	[InlineData("piecedStone")]
 	[InlineData("topple")]
 	[InlineData("rollingBall")]
@@ -315,7 +347,8 @@ public class LevelModesTests : GameTest
 	{
 		Play(() =>
 		{
-			if (kind == "spikes") LevelExtras.SpikeTrap(new Vector3(12f, 0f, 0f));
+			if (kind.EndsWith("pikes")) LevelExtras.SpikeTrap(new Vector3(12f, 0f, 0f), kind == "reverseSpikes");
+			if (kind == "spider") LevelExtras.HangingSpider(new Vector3(30f, 6f, 0f));
 			if (kind == "piecedStone") LevelExtras.PiecedStone(new Vector3(15f, 0f, 0f));
 			if (kind == "topple") LevelExtras.TopplePlatform(new Vector3(15f, 0f, 0f));
 			if (kind == "rollingBall") LevelExtras.RollingBall(new Vector3(8f, 2f, 0f), new Vector3(22f, 1f, 0f));
@@ -352,6 +385,11 @@ public class LevelModesTests : GameTest
 				GameObject.Find("Boss_2").AddComponent<Rigidbody>().isKinematic = true;
 				LevelExtras.Zone<Boss_2_InstantiateProjectileTrigger>(new Vector3(startX + 10f, 1f, 0f), new Vector3(1f, 4f, 6f), t => t.projectile = Kit.Prefab("Projectile"));
 			}
+			if (name == "Boss_1")   // as it passes the action trigger, the boss takes the trigger's speed and turns angry
+			{
+				GameObject.Find("Boss_1").AddComponent<Rigidbody>().isKinematic = true;
+				LevelExtras.Zone<BossActionTrigger>(new Vector3(startX + 10f, 1f, 0f), new Vector3(1f, 4f, 30f), t => { t.overrideSpeed = t.overrideAnimation = true; t.newSpeed = 5f; });
+			}
 			BeforeCheckPointDeath();
 		});
 		Transform m = T(name);
@@ -362,6 +400,11 @@ public class LevelModesTests : GameTest
 		Assert.True(Until(() => (m.position - start).magnitude > 1f, 3f));
 		Assert.True(Pos.x > 50f - 45f);
 		if (name == "Boss_2") Assert.True(Until(() => GameObject.Find("Projectile(Clone)") != null, 3f));
+		if (name == "Boss_1")
+		{
+			Assert.True(Until(() => m.GetComponentInChildren<Animation>().IsPlaying("Boss_1_Angry"), 2f));
+			Assert.True(Until(() => m.GetComponent<MoveAlongPath>().speed == 5f, 3f));
+		}
 		if (name == "Enemy")
 		{
 			Assert.True(Until(() => m.GetComponent<BoxCollider>().enabled, 3f));
@@ -370,6 +413,28 @@ public class LevelModesTests : GameTest
 		DieAndReset();
 		Assert.Equal(start, m.position);
 		if (name == "Enemy") Assert.False(T("Enemy/_Transform").GetComponent<MeshRenderer>().enabled);
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A look-at enemy wakes only while the camera sees it: still before, turning to the player while seen, still once left behind.
+	[Theory]
+	[InlineData(typeof(SimpleMeshLookAt), typeof(OnBecameVisibleEvent))]
+	[InlineData(typeof(BlackSmokeLookAt), typeof(BlackSmokeRightEyeOnVisible))]
+	public void J25_LookAtEnemyTurnsToThePlayerOnlyWhileTheCameraSeesIt(Type script, Type eye)
+	{
+		Play(() => LevelExtras.LookAt(new Vector3(40f, 4f, 0f), script, eye));
+		Transform e = T(script.Name);
+		Engine.Run(0.5f);
+		Assert.Equal(Vector3.forward, e.forward);
+		Assert.True(Until(() => e.forward != Vector3.forward));
+		Engine.Step();
+		Assert.True(Vector3.Dot(e.forward, (Pos - e.position).normalized) > 0.95f);
+		Assert.True(Until(() => Pos.x >= Scenes.Course.JumpBeforePitX));
+		HostInput.Tap("Jump");
+		Assert.True(Until(() => Pos.x > 90f, 4f));
+		Vector3 seen = e.forward;
+		Engine.Run(0.3f);
+		Assert.Equal(seen, e.forward);
 		Assert.Empty(Engine.Exceptions);
 	}
 }

@@ -300,6 +300,33 @@ public static class LevelExtras
 		return Wake(g);
 	}
 
+	// A spider hanging on its line from _RopeStart: it bobs (FreeMove) while the player is near, and
+	// SpiderEnemyRope keeps the line's end on it; its leg swings while seen.
+	public static GameObject HangingSpider(Vector3 pos)
+	{
+		GameObject g = Group("SpiderEnemy", pos);
+		GameObject s = Part("Spider", g, Vector3.zero);
+		Near(s, Vector3.zero, 30f);
+		Part("_RopeStart", s, new Vector3(0f, 6f, 0f), typeof(LineRenderer));
+		GameObject body = Part("_Transform", s, Vector3.zero, typeof(MeshRenderer));
+		SpiderLegs leg = Part("Leg_0", body, Vector3.zero, typeof(MeshRenderer)).AddComponent<SpiderLegs>();
+		leg._animationCurve = Linear(); leg.angle = 20f; leg.speed = 1f;
+		FreeMove f = s.AddComponent<FreeMove>();
+		f.moveType = FreeMove.MoveType.MathSin; f.moveDirection = FreeMove.MoveDirection.Y;
+		f.speed = 2f; f.range = 4f; f.animationCurve = Linear();
+		s.AddComponent<SpiderEnemyRope>();
+		return Wake(g);
+	}
+
+	// A look-at enemy (SimpleMeshLookAt, BlackSmokeLookAt) with its visibility relay on the eye's mesh below it.
+	public static GameObject LookAt(Vector3 pos, Type script, Type eye)
+	{
+		GameObject g = Group(script.Name, pos);
+		Part("_Eye", g, Vector3.zero, typeof(MeshRenderer), eye);
+		g.AddComponent(script);
+		return Wake(g);
+	}
+
 	// An enemy or boss on a path: the group's CheckDistance at near, the path's waypoints, and the mover
 	// (MoveAlongPath with the given scripts, tagged Boss for bosses) with its mesh and animation.
 	public static GameObject PathMover(string name, Vector3 near, Vector3[] waypoints, float speed, params Type[] scripts)

@@ -199,10 +199,16 @@ namespace UnityEngine.Hosting
 			routines.RemoveAll(c => c.done || c.owner.destroyed || !c.owner.go.live);
 		}
 
-		// Renderers send OnBecameVisible when they start being drawn and OnBecameInvisible when they stop;
-		// each enabled camera's scripts get OnPreRender and OnPostRender.
+		// Renderers send OnBecameVisible when some camera starts seeing them and OnBecameInvisible when none
+		// does; each enabled camera's scripts get OnPreRender and OnPostRender.
 		static void Render()
 		{
+			List<Camera> cams = new List<Camera>();
+			foreach (GameObject go in objects.ToArray())
+			{
+				Camera cam = go.live ? go.GetComponent<Camera>() : null;
+				if (cam != null && cam.enabled) cams.Add(cam);
+			}
 			foreach (GameObject go in objects.ToArray())
 			{
 				if (!go.live) continue;
@@ -210,18 +216,30 @@ namespace UnityEngine.Hosting
 				{
 					Renderer r = c as Renderer;
 					if (r == null) continue;
-					if (r.enabled && visible.Add(r)) go.SendScriptMessage("OnBecameVisible");
-					else if (!r.enabled && visible.Remove(r)) go.SendScriptMessage("OnBecameInvisible");
+					bool seen = r.enabled && cams.Exists(cam => Sees(cam, r.bounds.center));
+					if (seen && visible.Add(r)) go.SendScriptMessage("OnBecameVisible");
+					else if (!seen && visible.Remove(r)) go.SendScriptMessage("OnBecameInvisible");
 				}
 			}
 			visible.RemoveWhere(r => r.destroyed);
-			foreach (GameObject go in objects.ToArray())
+			foreach (Camera cam in cams)
 			{
-				Camera cam = go.live ? go.GetComponent<Camera>() : null;
-				if (cam == null || !cam.enabled) continue;
+				GameObject go = cam.gameObject;
+				if (!go.live || !cam.enabled) continue;
 				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) if (b.enabled) b.Call("OnPreRender");
 				foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>()) if (b.enabled) b.Call("OnPostRender");
 			}
+		}
+
+		// A point in front of the camera inside its view: the field of view (or orthographic size) and Screen's aspect.
+		static bool Sees(Camera cam, Vector3 p)
+		{
+			Transform t = cam.transform;
+			Vector3 d = p - t.position;
+			float z = Vector3.Dot(d, t.forward);
+			if (z <= 0f) return false;
+			float halfH = cam.orthographic ? cam.orthographicSize : z * (float)Math.Tan(cam.fieldOfView * Math.PI / 360.0);
+			return Mathf.Abs(Vector3.Dot(d, t.up)) <= halfH && Mathf.Abs(Vector3.Dot(d, t.right)) <= halfH * cam.aspect;
 		}
 
 		// An object going out of the scene or inactive stops being drawn.
