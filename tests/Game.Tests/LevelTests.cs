@@ -1,4 +1,5 @@
-// Level play (J16-J19, J22-J24, J26-J29) on the host's Level_N scene, with input as a player gives it.
+// Level play (J16-J19, J22-J24, J26-J29, J38) on the host's Level_N scene, with input as a player gives it.
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Hosting;
 using Xunit;
@@ -209,6 +210,34 @@ public class LevelTests : GameTest
 		Assert.Equal("1/3", Find<MedallionCounter>().GetComponent<SpriteText>().Text);
 	}
 
+	// Stones picked up less than half a second apart count as a row: 31 in a row complete the first row
+	// achievement; a halt on the way is a slow pickup that starts the row again.
+	[Theory]
+	[InlineData(false, 1)]
+	[InlineData(true, 0)]
+	public void J22_StonesInARowCountTowardTheRowAchievement(bool halt, int completes)
+	{
+		Engine.RegisterScene("Level_4", () =>
+		{
+			Scenes.Level(4);
+			for (float x = 50f; x < 68f; x += Scenes.Course.StoneStep) if (x < 58f || x > 62f) Scenes.BlueStone(GameObject.Find("LEVEL/BLUE_STONES"), new Vector3(x, 1f, 0f));
+		});
+		PlayGameServices.authenticate();
+		Load(4);
+		StartRun();
+		if (halt)
+		{
+			RunTo(20f);
+			HostInput.Press("Stop");
+			Engine.Run(0.6f);
+			HostInput.Release("Stop");
+		}
+		RunTo(67f);
+		Assert.Equal(31, GM.blueStoneCount);
+		Assert.Equal(completes, PlayerPrefs.GetInt("Achievement_YOUR_ACHIEVEMENT_ID_BLUESTONE_ROW_1_HasComplete"));
+		Assert.Equal(completes == 1, PlayGameServices.Unlocked.Contains("YOUR_ACHIEVEMENT_ID_BLUESTONE_ROW_1"));
+	}
+
 	[Fact]
 	public void J23_CheckpointStoresTheRespawnPointAndCountsAndRaisesTheTotem()
 	{
@@ -255,6 +284,29 @@ public class LevelTests : GameTest
 		Assert.True(Engine.RunUntil(() => Player.transform.position.y > 0f, 5f));
 		Assert.Equal(Scenes.Course.CheckPointX, Player.transform.position.x, 0);
 		Assert.Contains(GA_Design.Events, e => e.name == "SelfEliminate");
+	}
+
+	// The death plays its type's sound from Resources SFX/ (the placeholder .wav files are empty: the clip is given a length,
+	// else AudioManager destroys its source in the frame it starts).
+	[Theory]
+	[InlineData(DeathTrigger.DeathType.Normal, "punch")]
+	[InlineData(DeathTrigger.DeathType.FallDown, "fallDown")]
+	[InlineData(DeathTrigger.DeathType.DieByFire, "dieFire")]
+	[InlineData(DeathTrigger.DeathType.FallInLava, "dieLava")]
+	public void J24_DeathPlaysTheSoundOfItsType(DeathTrigger.DeathType type, string clip)
+	{
+		Engine.RegisterScene("Level_5", () =>
+		{
+			Scenes.Level(5);
+			GameObject.Find("LEVEL/DeathTrigger").GetComponent<DeathTrigger>().deathType = type;
+		});
+		Load(5);
+		((AudioClip)Resources.Load("SFX/" + clip)).length = 1f;
+		StartRun();
+		Assert.True(Engine.RunUntil(() => State.isDead, 10f));
+		AudioSource sound = GameObject.Find("SFX:  " + clip).GetComponent<AudioSource>();
+		Assert.True(sound.isPlaying);
+		Assert.Same(Resources.Load("SFX/" + clip), sound.clip);
 	}
 
 	[Fact]
@@ -395,5 +447,13 @@ public class LevelTests : GameTest
 		Engine.LoadScene("Level_1");
 		Engine.Run(0.1f);
 		Assert.Null(Find<TutorialPanelControl>());
+	}
+
+	[Fact]
+	public void J38_LevelNameShowsTheLevelIdInTheSavedLanguage()
+	{
+		PlayerPrefs.SetString("Language", "ger");
+		Load(12);
+		Assert.Equal(LoadObjectiveXMLData.ButtonName("BasicTexts", "Level", "ger") + " 12", Find<LevelNamePanel>().GetComponentInChildren<SpriteText>().Text);
 	}
 }

@@ -155,6 +155,28 @@ public class MenuTests : GameTest
 		Assert.Equal(start, GameObject.Find("CreditsText").transform.position);
 	}
 
+	// The text scrolls 5 units a second, 15 while Jump is held, and follows a held pointer instead (0.4 screen up: 4 units).
+	[Theory]
+	[InlineData("", 2.5f)]
+	[InlineData("jump", 7.5f)]
+	[InlineData("drag", 4f)]
+	public void J8_CreditsScrollFasterWhileJumpIsHeldAndFollowADrag(string input, float moved)
+	{
+		Load();
+		Tap("OptionsButton", "CreditsButton");
+		Transform text = GameObject.Find("CreditsText").transform;
+		if (input == "jump") HostInput.Press("Jump");
+		if (input == "drag")
+		{
+			HostInput.SetMouse(new Vector3(Screen.width / 2, Screen.height / 2, 0f), true);
+			Engine.Step();
+			HostInput.SetMouse(new Vector3(Screen.width / 2, Screen.height * 0.9f, 0f), true);
+		}
+		float y = text.position.y;
+		Engine.Run(0.5f);
+		Assert.Equal(y + moved, text.position.y, 1);
+	}
+
 	[Fact]
 	public void J9_ResetDeletesAllProgressButTheAdFreeFlagAndReloads()
 	{
@@ -304,10 +326,12 @@ public class MenuTests : GameTest
 		Assert.True(Sent("Audio:0"));
 	}
 
-	[Fact]
-	public void J13_AchievementButtonShowsTheListWhenSignedIn()
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void J13_AchievementButtonShowsTheListWhenSignedIn(bool signedIn)
 	{
-		PlayGameServices.authenticate();
+		if (signedIn) PlayGameServices.authenticate();
 		Load();
 		TextWriter was = System.Console.Out;
 		StringWriter output = new StringWriter();
@@ -315,7 +339,7 @@ public class MenuTests : GameTest
 		System.Console.SetOut(output);
 		try { Tap("AchievementButton"); }
 		finally { System.Console.SetOut(was); Engine.Quiet = true; }
-		Assert.Contains("Achievements unlocked", output.ToString());
+		Assert.Equal(signedIn, output.ToString().Contains("Achievements unlocked"));
 		Assert.True(Sent("ActivateAchievement"));
 		Assert.Equal(State.Default, Menu);
 	}

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Hosting;
@@ -151,6 +152,7 @@ public class ServicesTests : GameTest
 	[Fact]
 	public void J33_CountsAddUpAcrossLevels()
 	{
+		PlayGameServices.authenticate();
 		PlayerPrefs.SetInt("MaxBlueStoneCount", 25);
 		for (int n = 5; n < 7; n++)
 		{
@@ -161,6 +163,27 @@ public class ServicesTests : GameTest
 			Assert.Equal(n - 5, PlayerPrefs.GetInt("Achievement_YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES_HasComplete"));
 		}
 		Assert.Equal(30, PlayerPrefs.GetInt("Achievement_YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES_Count"));
+		Assert.Equal(30, PlayGameServices.Steps["YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES"]);
+	}
+
+	// The level end adds its new medallions (of 120) and a finish without a death (of 30), and reports the steps.
+	[Theory]
+	[InlineData("UNLOCK_ALL_AUDIOS", 117, false, 3)]
+	[InlineData("WITHOUT_DYING", 29, false, 1)]
+	[InlineData("WITHOUT_DYING", 29, true, 0)]
+	public void J33_LevelEndAddsMedallionsAndFinishesWithoutDeath(string id, int before, bool dies, int steps)
+	{
+		string key = "Achievement_YOUR_ACHIEVEMENT_ID_" + id;
+		PlayGameServices.authenticate();
+		PlayerPrefs.SetInt(key + "_Count", before);
+		Level(5);
+		if (dies) Touch(Pit, 2.2f);
+		GameManager.Instance.medallionCount = 3;
+		Touch(Scenes.Course.MuteControlX, 0.2f);
+		Touch(Scenes.Course.EndOfLevelX, 0.2f);
+		Assert.Equal(before + steps, PlayerPrefs.GetInt(key + "_Count"));
+		Assert.Equal(steps > 0 ? 1 : 0, PlayerPrefs.GetInt(key + "_HasComplete"));
+		Assert.Equal(steps, PlayGameServices.Steps.GetValueOrDefault("YOUR_ACHIEVEMENT_ID_" + id));
 	}
 
 	// A completed achievement that was not reported (signed out) is reported on the next start when signed in.
