@@ -286,8 +286,7 @@ public class LevelTests : GameTest
 		Assert.Contains(GA_Design.Events, e => e.name == "SelfEliminate");
 	}
 
-	// The death plays its type's sound from Resources SFX/ (the placeholder .wav files are empty: the clip is given a length,
-	// else AudioManager destroys its source in the frame it starts).
+	// The death plays its type's sound from Resources SFX/.
 	[Theory]
 	[InlineData(DeathTrigger.DeathType.Normal, "punch")]
 	[InlineData(DeathTrigger.DeathType.FallDown, "fallDown")]
@@ -301,7 +300,6 @@ public class LevelTests : GameTest
 			GameObject.Find("LEVEL/DeathTrigger").GetComponent<DeathTrigger>().deathType = type;
 		});
 		Load(5);
-		((AudioClip)Resources.Load("SFX/" + clip)).length = 1f;
 		StartRun();
 		Assert.True(Engine.RunUntil(() => State.isDead, 10f));
 		AudioSource sound = GameObject.Find("SFX:  " + clip).GetComponent<AudioSource>();
