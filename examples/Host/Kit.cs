@@ -31,6 +31,12 @@ public static class Kit
 		return go;
 	}
 
+	// A blank sound of half a second (the clips are art and are not here).
+	public static AudioClip Clip(string name) { return new AudioClip { name = name, length = 0.5f }; }
+
+	// The straight curve from (0, 0) to (1, 1).
+	public static AnimationCurve Linear() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
+
 	// A camera object by its tag.
 	public static Camera Camera(string name, string tag, GameObject parent)
 	{

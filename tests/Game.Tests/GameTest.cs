@@ -1,4 +1,6 @@
 // Base of every test: a fresh engine with empty PlayerPrefs and the host's scenes registered.
+using System.Linq;
+using UnityEngine;
 using UnityEngine.Hosting;
 using Xunit;
 
@@ -13,4 +15,9 @@ public abstract class GameTest
 		Engine.Reset();
 		Scenes.RegisterAll();
 	}
+
+	protected static UIPanel Panel(string name) { return GameObject.Find(name).GetComponent<UIPanel>(); }
+
+	// How many times the analytics event was sent.
+	protected static int Events(string name) { return GA_Design.Events.Count(e => e.name == name); }
 }

@@ -5,9 +5,6 @@ using Xunit;
 
 public class IntroEndTests : GameTest
 {
-	static UIPanel Panel(string name) { return GameObject.Find(name).GetComponent<UIPanel>(); }
-	static int Events(string name) { return GA_Design.Events.Count(e => e.name == name); }
-
 	[Fact]
 	public void J2_TheStoryShowsTheSubtitlesAndLoadsLevel1()
 	{

@@ -26,9 +26,8 @@ public class MenuTests : GameTest
 	}
 
 	static State Menu { get { return MainMenuGuiManager.Instance.menuState; } }
-	static UIPanel Panel(string name) { return GameObject.Find(name).GetComponent<UIPanel>(); }
 	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
-	static bool Sent(string name) { return GA_Design.Events.Any(e => e.name == name); }
+	static bool Sent(string name) { return Events(name) > 0; }
 	static float? Value(string name) { return GA_Design.Events.Last(e => e.name == name).value; }
 	static bool Played(string clip) { return GameObject.Find("SFX:  " + clip) != null; }
 	static string Xml(string key, string lang) { return LoadObjectiveXMLData.ButtonName("BasicTexts", key, lang); }

@@ -30,8 +30,6 @@ public class ServicesTests : GameTest
 
 	const float Pit = (Scenes.Course.PitStart + Scenes.Course.PitEnd) / 2f;
 
-	static int Events(string name) { return GA_Design.Events.Count(e => e.name == name); }
-
 	[Fact]
 	public void J30_SavedProgressIsReadBack()
 	{

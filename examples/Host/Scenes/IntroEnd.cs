@@ -70,7 +70,7 @@ public static partial class Scenes
 		wipe.wipeCamera = wipeCam.GetComponent<Camera>();
 		wipe.wipeBackGroundGO = Kit.Prefab("WipeBackground");
 		wipe.shapeMesh = new Mesh();
-		wipe.curve = new AnimationCurve(new Keyframe(0, 0), new Keyframe(1, 1));
+		wipe.curve = Kit.Linear();
 	}
 
 	static void StoryClipOn(GameObject go, float[] times, string[] events)

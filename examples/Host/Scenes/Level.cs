@@ -39,9 +39,7 @@ public static partial class Scenes
 
 	static partial void AddLevelExtras(int n, GameObject course);
 
-	static AudioClip LevelClip(string name) { return new AudioClip { name = name, length = 0.5f }; }
 
-	static AnimationCurve Linear() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
 
 	public static void Level(int n)
 	{
@@ -51,7 +49,7 @@ public static partial class Scenes
 		Kit.Obj("GuiManager", managers, typeof(GuiManager));
 		Kit.Obj("ObjectiveManager", managers, typeof(ObjectiveManager));
 		Kit.Obj("GetSaveData", managers, typeof(GetSaveData));
-		Kit.Obj("InGameButtonClicks", managers, typeof(InGameButtonClicks)).GetComponent<InGameButtonClicks>().buttonSfx = LevelClip("buttonClick");
+		Kit.Obj("InGameButtonClicks", managers, typeof(InGameButtonClicks)).GetComponent<InGameButtonClicks>().buttonSfx = Kit.Clip("buttonClick");
 		GlobalManagerController g = Kit.Obj("GlobalManagerController", managers, typeof(GlobalManagerController)).GetComponent<GlobalManagerController>();
 		g.wipeManager = WipePrefab();
 		GameObject sfx = Kit.Prefab("SFX", typeof(AudioManager));
@@ -118,7 +116,7 @@ public static partial class Scenes
 			GameObject m = Resources.Load("AUDIO/Music/Music_World_" + w) as GameObject;
 			if (m == null || m.GetComponent<MainMenuMusic>() != null) continue;
 			m.tag = "MusicTransform";
-			m.AddComponent<MainMenuMusic>().mainTheme = LevelClip("Music_World_" + w);
+			m.AddComponent<MainMenuMusic>().mainTheme = Kit.Clip("Music_World_" + w);
 		}
 	}
 
@@ -126,7 +124,7 @@ public static partial class Scenes
 	{
 		GameObject wipe = Kit.Prefab("WipeManager", typeof(ScreenWipe), typeof(WipeManager));
 		WipeManager w = wipe.GetComponent<WipeManager>();
-		w.curve = Linear();
+		w.curve = Kit.Linear();
 		w.shapeMesh = new Mesh();
 		GameObject cam = Kit.Prefab("WipeCamera");
 		cam.tag = "WipeCamera";
@@ -199,7 +197,7 @@ public static partial class Scenes
 		GameObject star = Kit.Prefab("StarSolid");
 		Kit.Obj("StarFX", star, typeof(ParticleSystem));
 		star.AddComponent<UIPanel>();
-		star.AddComponent<StarPanel>().sfx = LevelClip("star");
+		star.AddComponent<StarPanel>().sfx = Kit.Clip("star");
 		o.starSolid = star;
 		o.starBackground = Kit.Prefab("StarBackground", typeof(MeshRenderer));
 		o.objectiveMainPanel = Kit.Prefab("ObjectiveMainPanel", typeof(UIPanel), typeof(ObjectiveMainPanel));
@@ -214,8 +212,8 @@ public static partial class Scenes
 		GameObject mesh = Kit.Obj("MeshTransform", p);
 		GameObject model = Kit.Obj("Model", mesh, typeof(Animation), typeof(SkinnedMeshRenderer), typeof(AudioSource));
 		PlayerSFX s = model.AddComponent<PlayerSFX>();
-		s.footStep = LevelClip("footStep"); s.jump = LevelClip("jump"); s.doubleJump = LevelClip("doubleJump"); s.roll = LevelClip("roll");
-		s.slidingOnIce = LevelClip("slidingOnIce"); s.jumpWhileClimbUpDown = LevelClip("jumpWhileClimbUpDown"); s.climbUpDown = LevelClip("climbUpDown"); s.wallSlide = LevelClip("wallSlide");
+		s.footStep = Kit.Clip("footStep"); s.jump = Kit.Clip("jump"); s.doubleJump = Kit.Clip("doubleJump"); s.roll = Kit.Clip("roll");
+		s.slidingOnIce = Kit.Clip("slidingOnIce"); s.jumpWhileClimbUpDown = Kit.Clip("jumpWhileClimbUpDown"); s.climbUpDown = Kit.Clip("climbUpDown"); s.wallSlide = Kit.Clip("wallSlide");
 		GameObject neck = Kit.Obj("neck", model);
 		Kit.Obj("handRight", neck);
 		Kit.Obj("frontHeel", p).transform.localPosition = new Vector3(0f, -0.9f, 0.4f);
@@ -303,8 +301,8 @@ public static partial class Scenes
 		c.eyeBottomClosed = Kit.Obj("EyeBottomClosed", go, typeof(MeshRenderer));
 		c.heartGlowObject = Kit.Obj("HeartGlow", go, typeof(MeshRenderer));
 		c.fx = Kit.Obj("CheckPointFX", go, typeof(CheckPointFX));
-		c.sfx = LevelClip("checkPoint");
-		c.animationCurve = Linear();
+		c.sfx = Kit.Clip("checkPoint");
+		c.animationCurve = Kit.Linear();
 		c.heartDesiredColor = new[] { Color.blue, Color.green, Color.red, Color.yellow };
 		return go;
 	}

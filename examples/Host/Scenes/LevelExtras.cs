@@ -17,7 +17,6 @@ public static class LevelExtras
 {
 	public static Action<int> Add;
 
-	public static AnimationCurve Linear() { return new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f)); }
 	public static AnimationCurve One() { return new AnimationCurve(new Keyframe(0f, 1f), new Keyframe(1f, 1f)); }
 	static AudioClip Clip() { return Resources.Load("SFX/punch") as AudioClip; }
 
@@ -164,7 +163,7 @@ public static class LevelExtras
 		rope.ropeStyle = SwingingRope.RopeStyle.FakeMesh;
 		rope.ropeLength = length;
 		rope.collisionStartAt = 1;
-		rope.ropeSmoothing = Linear();
+		rope.ropeSmoothing = Kit.Linear();
 		rope.addRopeDetails = false;
 		return Wake(g);
 	}
@@ -214,8 +213,8 @@ public static class LevelExtras
 		GameObject hit = Part("_Trigger", spikes, Vector3.zero);
 		Box(hit, new Vector3(3f, 1f, 4f), true);
 		hit.AddComponent<DeathTrigger>();
-		if (reverse) { ReverseTrapSpikeAnimator a = hit.AddComponent<ReverseTrapSpikeAnimator>(); a.speed = 4f; a.animationCurve = Linear(); a.trapSfx = Clip(); }
-		else { TrapSpikesAnimator a = hit.AddComponent<TrapSpikesAnimator>(); a.speed = 4f; a.animationCurve = Linear(); a.trapSfx = Clip(); }
+		if (reverse) { ReverseTrapSpikeAnimator a = hit.AddComponent<ReverseTrapSpikeAnimator>(); a.speed = 4f; a.animationCurve = Kit.Linear(); a.trapSfx = Clip(); }
+		else { TrapSpikesAnimator a = hit.AddComponent<TrapSpikesAnimator>(); a.speed = 4f; a.animationCurve = Kit.Linear(); a.trapSfx = Clip(); }
 		return Wake(g);
 	}
 
@@ -230,7 +229,7 @@ public static class LevelExtras
 		for (int i = 0; i < 3; i++) Part("Piece_" + i, mesh, new Vector3(i - 1f, 0f, 0f), typeof(MeshRenderer));
 		PiecedStone p = g.AddComponent<PiecedStone>();
 		p.stoneTrigger = trigger; p.stoneCollider = Box(stone, new Vector3(3f, 0.5f, 4f), false); p.piecedStoneTransform = stone.transform;
-		p.fallSpeed = 2f; p.fallRange = 10f; p.shakeDuration = 0.2f; p.waitTimeToBreak = 0.1f; p.animationCurve = Linear();
+		p.fallSpeed = 2f; p.fallRange = 10f; p.shakeDuration = 0.2f; p.waitTimeToBreak = 0.1f; p.animationCurve = Kit.Linear();
 		p.sfxClipOnEnter = p.sfxClipOnDisable = Clip();
 		return Wake(g);
 	}
@@ -246,7 +245,7 @@ public static class LevelExtras
 		Box(trigger, new Vector3(2f, 2f, 4f), true);
 		TopplePlatform t = topple.AddComponent<TopplePlatform>();
 		t.finalAngle = 80f; t.yPositionRange = 5f; t.duration = 0.5f; t.shakeSpeed = 1f; t.shakeAmount = 2f;
-		t.globalAnimationCurve = Linear(); t.shakeAnimation = Linear();
+		t.globalAnimationCurve = Kit.Linear(); t.shakeAnimation = Kit.Linear();
 		return Wake(g);
 	}
 
@@ -310,10 +309,10 @@ public static class LevelExtras
 		Part("_RopeStart", s, new Vector3(0f, 6f, 0f), typeof(LineRenderer));
 		GameObject body = Part("_Transform", s, Vector3.zero, typeof(MeshRenderer));
 		SpiderLegs leg = Part("Leg_0", body, Vector3.zero, typeof(MeshRenderer)).AddComponent<SpiderLegs>();
-		leg._animationCurve = Linear(); leg.angle = 20f; leg.speed = 1f;
+		leg._animationCurve = Kit.Linear(); leg.angle = 20f; leg.speed = 1f;
 		FreeMove f = s.AddComponent<FreeMove>();
 		f.moveType = FreeMove.MoveType.MathSin; f.moveDirection = FreeMove.MoveDirection.Y;
-		f.speed = 2f; f.range = 4f; f.animationCurve = Linear();
+		f.speed = 2f; f.range = 4f; f.animationCurve = Kit.Linear();
 		s.AddComponent<SpiderEnemyRope>();
 		return Wake(g);
 	}

@@ -49,7 +49,7 @@ static class MainMenuScene
 		Kit.Obj("UIManager", managers, typeof(UIManager), typeof(UIManagerGuiCameraFinder), typeof(UIManagerAddJoyPadController));
 
 		WipeManager wipe = Kit.Obj("WipeManager", managers, typeof(ScreenWipe), typeof(WipeManager)).GetComponent<WipeManager>();
-		wipe.curve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(1f, 1f));
+		wipe.curve = Kit.Linear();
 		wipe.wipeCamera = Kit.Prefab("Wipe Camera", typeof(Camera)).GetComponent<Camera>();
 		wipe.wipeCamera.gameObject.tag = "WipeCamera";
 		wipe.wipeBackGroundGO = Kit.Prefab("WipeBackground");
@@ -58,13 +58,13 @@ static class MainMenuScene
 		audio.menuSFX = Kit.Prefab("MainMenuSFX", typeof(MainMenuSFX));
 		audio.menuSFX.tag = "SFXTransform";
 		MainMenuSFX sfx = audio.menuSFX.GetComponent<MainMenuSFX>();
-		sfx.buttonSFX = Clip("ButtonClick");
-		sfx.buttonErrorSFX = Clip("ButtonError");
-		sfx.extraLevelUnlock = Clip("ExtraLevelUnlock");
+		sfx.buttonSFX = Kit.Clip("ButtonClick");
+		sfx.buttonErrorSFX = Kit.Clip("ButtonError");
+		sfx.extraLevelUnlock = Kit.Clip("ExtraLevelUnlock");
 		// AudioManager rides on the music prefab, so it wakes after the menu music and its Start finds the theme playing
 		audio.menuMusic = Kit.Prefab("MainMenuMusic", typeof(MainMenuMusic), typeof(AudioManager));
 		audio.menuMusic.tag = "MusicTransform";
-		audio.menuMusic.GetComponent<MainMenuMusic>().mainTheme = Clip("MainTheme");
+		audio.menuMusic.GetComponent<MainMenuMusic>().mainTheme = Kit.Clip("MainTheme");
 
 		GameObject guiRoot = Kit.Obj("GUI", null);
 		Kit.Panel("BlackPanel", guiRoot, typeof(BlackPanel));
@@ -166,14 +166,6 @@ static class MainMenuScene
 		Link(audios, null, null, images, images);
 		GalleryContents(Kit.Panel("ImageGalleryPanel", guiRoot), "Image", 10, typeof(ImageContent_1_Focus));
 		GalleryContents(Kit.Panel("AudioGalleryPanel", guiRoot, typeof(AudioGalleryPanel)), "Audio", 5, typeof(AudioContent_1_Focus));
-	}
-
-	static AudioClip Clip(string name)
-	{
-		AudioClip clip = new AudioClip();
-		clip.name = name;
-		clip.length = 0.5f;
-		return clip;
 	}
 
 	static UIGamepadCompass Compass(GameObject go)
