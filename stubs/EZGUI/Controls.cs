@@ -44,27 +44,23 @@ public class AutoSpriteBase : MonoBehaviour
 public class AutoSpriteControlBase : AutoSpriteBase, IUIObject
 {
 	EZInputDelegate inputDelegates;
-	int delegatesOwner;	// instance id the delegates belong to: a clone starts with none
 
 	public void AddInputDelegate(EZInputDelegate del)
 	{
-		Own();
 		inputDelegates += del;
 	}
 
 	public virtual void OnInput(POINTER_INFO ptr)
 	{
-		Own();
 		if (inputDelegates != null)
 			inputDelegates(ref ptr);
 	}
 
-	void Own()
+	// A clone starts with no delegates: its own scripts add theirs.
+	internal override void ResetCopy()
 	{
-		if (delegatesOwner != GetInstanceID()) {
-			delegatesOwner = GetInstanceID();
-			inputDelegates = null;
-		}
+		base.ResetCopy();
+		inputDelegates = null;
 	}
 }
 

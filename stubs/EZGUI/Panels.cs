@@ -17,13 +17,11 @@ public class EZTransition
 {
 	public delegate void OnTransitionEndDelegate(EZTransition transition);
 	public readonly string name;
-	internal readonly int owner;
 	OnTransitionEndDelegate endDelegates;
 
-	internal EZTransition(string name, int owner)
+	internal EZTransition(string name)
 	{
 		this.name = name;
-		this.owner = owner;
 	}
 
 	public void AddTransitionEndDelegate(OnTransitionEndDelegate del)
@@ -51,18 +49,24 @@ public class UIPanelBase : MonoBehaviour
 	public bool IsShown { get { return lastTransition != null && lastTransition.StartsWith("Bring In"); } }
 	public bool IsTransitioning { get { return running != null; } }
 
-	// Made on first use (other scripts' Awake asks for them) and anew for a clone, whose delegates are its own.
+	// Made on first use (other scripts' Awake asks for them); a clone makes its own, with its own delegates.
 	EZTransition[] Transitions
 	{
 		get {
-			if (transitions == null || transitions[0].owner != GetInstanceID()) {
+			if (transitions == null) {
 				transitions = new EZTransition[names.Length];
 				for (int i = 0; i < names.Length; i++)
-					transitions[i] = new EZTransition(names[i], GetInstanceID());
-				running = null;
+					transitions[i] = new EZTransition(names[i]);
 			}
 			return transitions;
 		}
+	}
+
+	internal override void ResetCopy()
+	{
+		base.ResetCopy();
+		transitions = null;
+		running = null;
 	}
 
 	public EZTransition GetTransition(int index)
