@@ -25,11 +25,11 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return parentT == null ? lr : Mul(parentT.rotation, lr); }
-			set { lr = parentT == null ? value : Mul(Inverse(parentT.rotation), value); }
+			get { return parentT == null ? lr : parentT.rotation * lr; }
+			set { lr = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value; }
 		}
 
-		internal Vector3 lossyScale { get { return parentT == null ? ls : Scale(parentT.lossyScale, ls); } }
+		internal Vector3 lossyScale { get { return parentT == null ? ls : Vector3.Scale(parentT.lossyScale, ls); } }
 
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
 		public Vector3 localEulerAngles { get { return lr.eulerAngles; } set { lr = Quaternion.Euler(value); } }
@@ -82,7 +82,7 @@ namespace UnityEngine
 		public Transform FindChild(string name) { return Find(name); }
 
 		public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
-		public void Rotate(Vector3 eulerAngles) { lr = Mul(lr, Quaternion.Euler(eulerAngles)); }
+		public void Rotate(Vector3 eulerAngles) { lr = lr * Quaternion.Euler(eulerAngles); }
 
 		public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 		public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -98,37 +98,17 @@ namespace UnityEngine
 
 		public Vector3 TransformPoint(Vector3 position)
 		{
-			Vector3 p = lp + lr * Scale(ls, position);
+			Vector3 p = lp + lr * Vector3.Scale(ls, position);
 			return parentT == null ? p : parentT.TransformPoint(p);
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 position)
 		{
 			Vector3 p = (parentT == null ? position : parentT.InverseTransformPoint(position)) - lp;
-			p = Inverse(lr) * p;
+			p = Quaternion.Inverse(lr) * p;
 			return new Vector3(Div(p.x, ls.x), Div(p.y, ls.y), Div(p.z, ls.z));
 		}
 
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
-		static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-
-		static Quaternion Mul(Quaternion a, Quaternion b)
-		{
-			Quaternion q = new Quaternion();
-			q.x = a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y;
-			q.y = a.w * b.y + a.y * b.w + a.z * b.x - a.x * b.z;
-			q.z = a.w * b.z + a.z * b.w + a.x * b.y - a.y * b.x;
-			q.w = a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z;
-			return q;
-		}
-
-		static Quaternion Inverse(Quaternion a)
-		{
-			float n = a.x * a.x + a.y * a.y + a.z * a.z + a.w * a.w;
-			if (n == 0f) return a;
-			Quaternion q = new Quaternion();
-			q.x = -a.x / n; q.y = -a.y / n; q.z = -a.z / n; q.w = a.w / n;
-			return q;
-		}
 	}
 }
