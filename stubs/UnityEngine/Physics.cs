@@ -60,18 +60,6 @@ namespace UnityEngine
 		// World-space box; the base collider is a point at the transform.
 		internal virtual void Box(out Vector3 lo, out Vector3 hi) { lo = hi = transform.position; }
 
-		// The box spanned by a local box (center, size) put through the transform.
-		internal void LocalBox(Vector3 c, Vector3 size, out Vector3 lo, out Vector3 hi)
-		{
-			Transform t = transform;
-			lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue); hi = -lo;
-			for (int i = 0; i < 8; i++)
-			{
-				Vector3 p = t.TransformPoint(c + new Vector3((i & 1) != 0 ? size.x : -size.x, (i & 2) != 0 ? size.y : -size.y, (i & 4) != 0 ? size.z : -size.z) * 0.5f);
-				lo = Vector3.Min(lo, p); hi = Vector3.Max(hi, p);
-			}
-		}
-
 		internal static Vector3 AbsScale(Transform t) { Vector3 s = t.lossyScale; return new Vector3(Math.Abs(s.x), Math.Abs(s.y), Math.Abs(s.z)); }
 	}
 
@@ -79,7 +67,7 @@ namespace UnityEngine
 	{
 		public Vector3 center;
 		public Vector3 size = new Vector3(1f, 1f, 1f);
-		internal override void Box(out Vector3 lo, out Vector3 hi) { LocalBox(center, size, out lo, out hi); }
+		internal override void Box(out Vector3 lo, out Vector3 hi) { transform.WorldBox(center, size, out lo, out hi); }
 	}
 
 	public class SphereCollider : Collider
@@ -105,7 +93,7 @@ namespace UnityEngine
 			if (m == null) { base.Box(out lo, out hi); return; }
 			Vector3 mlo, mhi;
 			m.Extent(out mlo, out mhi);
-			LocalBox((mlo + mhi) * 0.5f, mhi - mlo, out lo, out hi);
+			transform.WorldBox((mlo + mhi) * 0.5f, mhi - mlo, out lo, out hi);
 		}
 	}
 

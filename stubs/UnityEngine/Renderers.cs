@@ -62,13 +62,9 @@ namespace UnityEngine
 			{
 				MeshFilter f = GetComponent<MeshFilter>();
 				if (f == null || f.mesh == null) return new Bounds(transform.position, Vector3.zero);
-				Vector3 lo, hi, wlo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue), whi = -wlo;
+				Vector3 lo, hi, wlo, whi;
 				f.mesh.Extent(out lo, out hi);
-				for (int i = 0; i < 8; i++)
-				{
-					Vector3 p = transform.TransformPoint(new Vector3((i & 1) != 0 ? hi.x : lo.x, (i & 2) != 0 ? hi.y : lo.y, (i & 4) != 0 ? hi.z : lo.z));
-					wlo = Vector3.Min(wlo, p); whi = Vector3.Max(whi, p);
-				}
+				transform.WorldBox((lo + hi) * 0.5f, hi - lo, out wlo, out whi);
 				return new Bounds((wlo + whi) * 0.5f, whi - wlo);
 			}
 		}

@@ -109,6 +109,17 @@ namespace UnityEngine
 			return new Vector3(Div(p.x, ls.x), Div(p.y, ls.y), Div(p.z, ls.z));
 		}
 
+		// The world box spanned by a local box (center, size) put through this transform.
+		internal void WorldBox(Vector3 c, Vector3 size, out Vector3 lo, out Vector3 hi)
+		{
+			lo = new Vector3(float.MaxValue, float.MaxValue, float.MaxValue); hi = -lo;
+			for (int i = 0; i < 8; i++)
+			{
+				Vector3 p = TransformPoint(c + new Vector3((i & 1) != 0 ? size.x : -size.x, (i & 2) != 0 ? size.y : -size.y, (i & 4) != 0 ? size.z : -size.z) * 0.5f);
+				lo = Vector3.Min(lo, p); hi = Vector3.Max(hi, p);
+			}
+		}
+
 		static float Div(float a, float b) { return b == 0f ? 0f : a / b; }
 	}
 }
