@@ -49,7 +49,7 @@ namespace UnityEngine
 		{
 			Component c = (Component)Activator.CreateInstance(componentType);
 			// a serialized curve field is never null in Unity: an empty curve until the scene sets one
-			foreach (System.Reflection.FieldInfo f in componentType.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic))
+			foreach (System.Reflection.FieldInfo f in Fields(componentType))
 				if (f.FieldType == typeof(AnimationCurve) && f.GetValue(c) == null && (f.IsPublic || f.IsDefined(typeof(SerializeField), true)))
 					f.SetValue(c, new AnimationCurve());
 			c.go = this;

@@ -111,7 +111,8 @@ namespace UnityEngine
 
 		static readonly Dictionary<Type, FieldInfo[]> fieldCache = new Dictionary<Type, FieldInfo[]>();
 
-		static FieldInfo[] Fields(Type t)
+		// The reference-type instance fields of a type and its bases (what a copy remaps).
+		internal static FieldInfo[] Fields(Type t)
 		{
 			FieldInfo[] fs;
 			if (fieldCache.TryGetValue(t, out fs)) return fs;
