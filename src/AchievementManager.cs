@@ -245,7 +245,8 @@ public class AchievementManager : MonoBehaviour {
 	}
 
 	void IncrementAchievementSucceededEvent(string achievementId, bool newlyUnlocked){
-		PlayGameServices.unlockAchievement (achievementId , true);
+		if (_achievementList.Find (a => a.id == achievementId).hasComplete)
+			PlayGameServices.unlockAchievement (achievementId , true);
 	}
 
 	void AchievementState(Achievement achievement , int increment = 0){

@@ -112,9 +112,9 @@ public class AddRopeSpider : MonoBehaviour
     {
         _isPlayerSwinging = false;
         _isAnimating = false;
-        // Places the inner transform at the root's saved world position, which is the rope
-        // position from Awake.
-        _transformMain.position = _startPosition;
+        // Places the inner transform back where Awake hung it: the start offset below the rope
+        // position saved in Awake.
+        _transformMain.position = _startPosition - Vector3.up * _startOffset;
         _rootTransform.localEulerAngles = _startEulerAngles;
         _transformMain.localEulerAngles = Vector3.zero;
         spiderSpeed = _startSpeed;

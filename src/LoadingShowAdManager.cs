@@ -49,10 +49,9 @@ public class LoadingShowAdManager : MonoBehaviour {
 
 	private void OnLevelWasLoaded()
 	{
-		StartCoroutine("ShowVideoAD");
-
 		if(Application.loadedLevelName == "MainMenu")
 		{
+			StartCoroutine("ShowVideoAD");
 			Destroy(gameObject,2);
 		}
 	}

@@ -23,6 +23,7 @@ public class RemoveAdPanel : MonoBehaviour
         GalleryButtonControl.OnPressGalleryButton += FadeOutPanel;
         MainMenuGuiManager.OnQuitTheGame += FadeOutPanel;
         RemoveAdButtonControl.OnPressRemoveAdButton += FadeOutPanel;
+        QuitNoButtonControl.OnPressQuitNoButton += FadeInPanel;
     }
 
 	void OnDisable()
@@ -33,6 +34,7 @@ public class RemoveAdPanel : MonoBehaviour
         GalleryButtonControl.OnPressGalleryButton -= FadeOutPanel;
         MainMenuGuiManager.OnQuitTheGame -= FadeOutPanel;
         RemoveAdButtonControl.OnPressRemoveAdButton -= FadeOutPanel;
+        QuitNoButtonControl.OnPressQuitNoButton -= FadeInPanel;
     }
 
 	void Start()

@@ -39,6 +39,7 @@ public class UIGamepadManager : MonoBehaviour
     private UIManager uiManager;
 
     private AutoSpriteControlBase activeControl;
+    private AutoSpriteControlBase pressedControl;   //The control Fire1 went down on
     private UIGamepadCompass activeCompass;
 
     private GameObject firstHoverObject;
@@ -532,11 +533,11 @@ public class UIGamepadManager : MonoBehaviour
             //If we're tapping the normal UI toggle
             if (Input.GetButtonDown("Fire1"))
             {
-                
+                pressedControl = activeControl;
                 HandleTap(activeControl);
             }
-            //If we're tapping a UIButton toggle
-            else if (Input.GetButtonUp("Fire1") && activeControl is UIButton)
+            //If we're releasing a UIButton toggle, while the focus is still on the control Fire1 went down on
+            else if (Input.GetButtonUp("Fire1") && activeControl is UIButton && activeControl == pressedControl)
             {
                 ReleaseButton((UIButton)activeControl);
             }

@@ -361,8 +361,7 @@ public class LevelModesTests : GameTest
 		Assert.True(Until(() => Read(kind) != start, 5f));
 		Assert.True(Pos.x > 1f);
 		DieAndReset();
-		if (kind == "ropeSpider") Assert.True(Read(kind) >= start);   // back up at the rope (a unit above where Awake hung it)
-		else Assert.Equal(start, Read(kind), 2);
+		Assert.Equal(start, Read(kind), 2);
 		Assert.Empty(Engine.Exceptions);
 	}
 

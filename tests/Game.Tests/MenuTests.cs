@@ -217,6 +217,7 @@ public class MenuTests : GameTest
 		Tap("QuitNoButton");
 		Assert.Equal(State.Default, Menu);
 		Assert.Equal("Dismiss Back", Panel("QuitPanel").LastTransition);
+		Assert.Equal("Bring In Forward", Panel("RemoveAdPanel").LastTransition);
 		HostInput.Tap("Escape");
 		Engine.Run(0.1f);
 		HostInput.Tap("Escape");
@@ -403,6 +404,40 @@ public class MenuTests : GameTest
 		HostInput.Tap("Fire1");
 		Engine.Run(0.2f);
 		Assert.Equal(1, PlayerPrefs.GetInt("MuteMusic", 0));
+	}
+
+	// Fire1 held: the release goes only to the button it went down on, not to the one a *Focus moved the hover to.
+	[Theory]
+	[InlineData(0, State.WorldSelection)]
+	[InlineData(4, State.ResetGame)]
+	public void J37_Fire1HeldActsOnTheButtonItWentDownOn(int optionsDown, State expected)
+	{
+		Load();
+		Stick(1f);
+		if (optionsDown > 0)
+		{
+			Stick(-1f);
+			Fire1(0.1f);
+			for (int i = 0; i < optionsDown; i++) Stick(-1f);
+		}
+		Fire1(0.1f);
+		Assert.Equal(expected, Menu);
+	}
+
+	static void Stick(float vertical)
+	{
+		HostInput.SetAxis("Vertical", vertical);
+		Engine.Step();
+		HostInput.SetAxis("Vertical", 0f);
+		Engine.Step();
+	}
+
+	static void Fire1(float held)
+	{
+		HostInput.Press("Fire1");
+		Engine.Run(held);
+		HostInput.Release("Fire1");
+		Engine.Run(0.2f);
 	}
 
 	[Fact]

@@ -159,6 +159,7 @@ public class ServicesTests : GameTest
 			Touch(Scenes.Course.MuteControlX, 0.2f);
 			Touch(Scenes.Course.EndOfLevelX, 0.2f);
 			Assert.Equal(n - 5, PlayerPrefs.GetInt("Achievement_YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES_HasComplete"));
+			Assert.Equal(n == 6, PlayGameServices.Unlocked.Contains("YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES"));   // unlocked at the services once complete
 		}
 		Assert.Equal(30, PlayerPrefs.GetInt("Achievement_YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES_Count"));
 		Assert.Equal(30, PlayGameServices.Steps["YOUR_ACHIEVEMENT_ID_UNLOCK_ALL_IMAGES"]);
@@ -206,7 +207,7 @@ public class ServicesTests : GameTest
 		Engine.LoadScene("PreLoading");
 		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 10f));
 		Engine.Run(3f);
-		Assert.True(VungleAndroid.VideosPlayed > 0);
+		Assert.Equal(1, VungleAndroid.VideosPlayed);
 	}
 
 	// Every death after the seventh shows the in-game interstitial; once shown, the count starts again.
