@@ -1,7 +1,9 @@
 // Stand-in for the Chartboost ads plugin (Chartboost.CBBinding, Chartboost.CBManager): cacheInterstitial makes
 // an interstitial ready at its location; showInterstitial shows a ready one (recorded in Shown), which is used up
 // and dismissed at once (didDismissInterstitialEvent); showing at a location with none ready raises
-// didFailToLoadInterstitialEvent, as does a cache request while the network has no ad to give (set by tests). As an ad leaves at once, none is ever on screen to take a Back press.
+// didFailToLoadInterstitialEvent, as does a cache request while the network has no ad to give (set by tests), on
+// a later frame, as the native plugin answers after the call returns. As an ad leaves at once, none is ever on
+// screen to take a Back press.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,7 +37,7 @@ namespace Chartboost
 		public static void cacheInterstitial(string location)
 		{
 			if (noFill) {
-				CBManager.RaiseFailToLoad(location, CBManager.CBImpressionError.NoAdFound);
+				CBManager.Answer(() => CBManager.RaiseFailToLoad(location, CBManager.CBImpressionError.NoAdFound));
 				return;
 			}
 			cached.Add(location);
@@ -68,7 +70,7 @@ namespace Chartboost
 		}
 	}
 
-	public class CBManager
+	public class CBManager : PluginManager<CBManager>
 	{
 		public enum CBImpressionError { NoAdFound }
 		public static event Action<string> didDismissInterstitialEvent;

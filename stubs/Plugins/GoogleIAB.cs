@@ -1,8 +1,8 @@
 // Stand-in for the Google in-app billing plugin (GoogleIAB, GoogleIABManager, GooglePurchase, GoogleSkuInfo):
 // a local store that answers on the next frame, as the native store answers after the call returns.
 // init reports billing supported; queryInventory answers with the store account's purchases and a sku info per
-// sku asked; purchaseProduct fails with an error text: the store takes no payment, so nothing is paid for.
-// Only test code fills the account or lets the store sell (internal: account, storeSells, packageName).
+// sku asked; purchaseProduct always fails with an error text: the store takes no payment, so nothing is paid for.
+// Only test code fills the account (internal: account) or raises a store answer (GoogleIABManager's Raise methods).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -10,14 +10,10 @@ using UnityEngine;
 public class GoogleIAB
 {
 	internal static readonly List<GooglePurchase> account = new List<GooglePurchase>();
-	internal static bool storeSells;	// test-only: the store takes payment and sells
-	internal static string packageName;	// test-only: the package a sold purchase belongs to
 
 	internal static void Reset()
 	{
 		account.Clear();
-		storeSells = false;
-		packageName = null;
 	}
 
 	public static void init(string publicKey)
@@ -36,17 +32,11 @@ public class GoogleIAB
 
 	public static void purchaseProduct(string sku)
 	{
-		if (!storeSells) {
-			GoogleIABManager.Answer(() => GoogleIABManager.RaisePurchaseFailed("Purchase of " + sku + " failed: payment declined"));
-			return;
-		}
-		GooglePurchase purchase = new GooglePurchase(sku, packageName, GooglePurchase.GooglePurchaseState.PURCHASED);
-		account.Add(purchase);
-		GoogleIABManager.Answer(() => GoogleIABManager.RaisePurchaseSucceeded(purchase));
+		GoogleIABManager.Answer(() => GoogleIABManager.RaisePurchaseFailed("Purchase of " + sku + " failed: payment declined"));
 	}
 }
 
-public class GoogleIABManager : MonoBehaviour
+public class GoogleIABManager : PluginManager<GoogleIABManager>
 {
 	public static event Action billingSupportedEvent;
 	public static event Action<string> billingNotSupportedEvent;
@@ -54,28 +44,6 @@ public class GoogleIABManager : MonoBehaviour
 	public static event Action<string> queryInventoryFailedEvent;
 	public static event Action<GooglePurchase> purchaseSucceededEvent;
 	public static event Action<string> purchaseFailedEvent;
-
-	static GoogleIABManager instance;
-	readonly List<Action> answers = new List<Action>();
-
-	// The store's answers wait on a kept object and are delivered in its next Update.
-	internal static void Answer(Action answer)
-	{
-		if (instance == null) {
-			GameObject go = new GameObject("GoogleIABManager");
-			DontDestroyOnLoad(go);
-			instance = go.AddComponent<GoogleIABManager>();
-		}
-		instance.answers.Add(answer);
-	}
-
-	void Update()
-	{
-		Action[] now = answers.ToArray();
-		answers.Clear();
-		foreach (Action answer in now)
-			answer();
-	}
 
 	internal static void RaiseBillingSupported() { if (billingSupportedEvent != null) billingSupportedEvent(); }
 	internal static void RaiseQueryInventorySucceeded(List<GooglePurchase> p, List<GoogleSkuInfo> s) { if (queryInventorySucceededEvent != null) queryInventorySucceededEvent(p, s); }

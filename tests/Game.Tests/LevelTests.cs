@@ -175,6 +175,8 @@ public class LevelTests : GameTest
 		Engine.Run(0.3f);
 		Assert.Equal(glides, State.state == PlayerState.CharacterState.Gliding);
 		Assert.Equal(glides, GM.glideTime > 0.2f);
+		Engine.Run(1.2f);   // a full glide hides every petal of the daisy
+		Assert.Empty(Engine.Exceptions);
 	}
 
 	[Theory]

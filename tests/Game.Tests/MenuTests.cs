@@ -364,12 +364,12 @@ public class MenuTests : GameTest
 	[Fact]
 	public void J14_APaidPurchaseUnlocksAdFreeModeAndHidesTheButton()
 	{
-		GoogleIAB.storeSells = true;
-		GoogleIAB.packageName = Package;
 		Load();
 		Tap("RemoveAdButton");
+		GoogleIABManager.RaisePurchaseSucceeded(new GooglePurchase(Sku, Package, GooglePurchase.GooglePurchaseState.PURCHASED));   // the store's answer, as a paying account would get it
 		Engine.Run(0.1f);
 		Assert.Equal(1, PlayerPrefs.GetInt("HasUnlockedAdFreeMode", 0));
+		Assert.False(GameObject.Find("PurchaseFailText").GetComponent<MeshRenderer>().enabled);
 		Assert.True(GameObject.Find("PurchaseSuccessText").GetComponent<MeshRenderer>().enabled);
 		Assert.Equal(1000f, GameObject.Find("RemoveAdButton").transform.position.y);
 		Assert.Null(Object.FindObjectOfType(typeof(MainMenuShowAdManager)));

@@ -105,15 +105,25 @@ public class ServicesTests : GameTest
 	{
 		Engine.ProcessorCount = cores;
 		Engine.ScreenWidth = width;
-		Kit.Obj("QualityManager", null, typeof(QualityManager));
-		Kit.Obj("LimitFPS", null, typeof(LimitFPS));
-		GameObject fire = Kit.Obj("FireBall", null, typeof(ParticleSystem), typeof(FireBall_QualitySettings));
-		GameObject fall = Kit.Obj("FireFall", null, typeof(ParticleSystem), typeof(FireFallQuality));
+		PlayerPrefs.SetInt("Level_5_Unlock", 1);
+		LevelExtras.Add = n => { LevelExtras.FireBall(new Vector3(30f, 2f, 0f)); LevelExtras.FireFall(new Vector3(40f, 0f, 0f)); };
+		try
+		{
+			Engine.LoadScene("MainMenu");
+			Engine.Run(0.2f);
+			foreach (string name in new[] { "PlayButton", "World_1_Button", "LevelButton_5" })
+			{
+				Kit.Tap(GameObject.Find(name));
+				Engine.Run(0.1f);
+			}
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Level_5", 3f));
+		}
+		finally { LevelExtras.Add = null; }
 		Engine.Step();
 		Assert.Equal(quality, QualitySettings.GetQualityLevel());
 		Assert.Equal(fps, Application.targetFrameRate);
-		Assert.Equal(particles, fire.GetComponent<ParticleSystem>().maxParticles);
-		Assert.Equal(particles == 5 ? 10 : 1000, fall.GetComponent<ParticleSystem>().maxParticles);
+		Assert.Equal(particles, GameObject.Find("FireBall/_FireFX").GetComponent<ParticleSystem>().maxParticles);
+		Assert.Equal(particles == 5 ? 10 : 1000, GameObject.Find("FireFall/_FireFX").GetComponent<ParticleSystem>().maxParticles);
 	}
 
 	[Fact]
@@ -200,14 +210,25 @@ public class ServicesTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt(key + "Reported"));
 	}
 
+	// A later start plays one start-up video; with no Chartboost ad, the start-up cache is tried three times more, then AdMob's.
 	[Fact]
 	public void J34_StartUpAdOnASecondStart()
 	{
 		PlayerPrefs.SetInt("HasBeenPlayedBefore", 1);
-		Engine.LoadScene("PreLoading");
-		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 10f));
-		Engine.Run(3f);
+		Chartboost.CBBinding.noFill = true;
+		int failed = 0;
+		Action<string, Chartboost.CBManager.CBImpressionError> count = (location, error) => { if (location == "StartUp") failed++; };
+		Chartboost.CBManager.didFailToLoadInterstitialEvent += count;
+		try
+		{
+			Engine.LoadScene("PreLoading");
+			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "MainMenu", 10f));
+			Engine.Run(3f);
+		}
+		finally { Chartboost.CBManager.didFailToLoadInterstitialEvent -= count; }
 		Assert.Equal(1, VungleAndroid.VideosPlayed);
+		Assert.Equal(4, failed);
+		Assert.True(AdMobAndroid.isInterstitalReady());
 	}
 
 	// Every death after the seventh shows the in-game interstitial; once shown, the count starts again.

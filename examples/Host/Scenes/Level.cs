@@ -233,7 +233,7 @@ public static partial class Scenes
 		GameObject daisy = Kit.Prefab("Daisy");
 		Kit.Obj("_Transform", daisy);
 		Kit.Obj("DaisyFX", daisy, typeof(ParticleSystem));
-		GameObject[] petals = new GameObject[4];
+		GameObject[] petals = new GameObject[8];
 		for (int i = 0; i < petals.Length; i++) petals[i] = Kit.Obj("Petal_" + i, daisy, typeof(MeshRenderer));
 		daisy.AddComponent<DaisyGildeEffect>()._objects = petals;
 		p.AddComponent<DaisyInstantiate>().daisy = daisy;

@@ -278,8 +278,16 @@ public static class LevelExtras
 		t.GetComponent<DeathTrigger>().deathType = DeathTrigger.DeathType.DieByFire;
 		FireFall f = g.AddComponent<FireFall>();
 		f.trigger = Box(t, new Vector3(1f, 6f, 4f), true);
-		f.fireFallFX = Part("_FireFX", g, Vector3.zero, typeof(ParticleSystem)).GetComponent<ParticleSystem>();
+		f.fireFallFX = Part("_FireFX", g, Vector3.zero, typeof(ParticleSystem), typeof(FireFallQuality)).GetComponent<ParticleSystem>();
 		f.sfx = Clip();
+		return Wake(g);
+	}
+
+	// A fire ball's flame: a particle effect, lowered on small single-core devices.
+	public static GameObject FireBall(Vector3 pos)
+	{
+		GameObject g = Group("FireBall", pos);
+		Part("_FireFX", g, Vector3.zero, typeof(ParticleSystem), typeof(FireBall_QualitySettings));
 		return Wake(g);
 	}
 
