@@ -18,6 +18,16 @@ public abstract class GameTest
 
 	protected static UIPanel Panel(string name) { return GameObject.Find(name).GetComponent<UIPanel>(); }
 
+	// Taps the named controls in turn, a tenth of a second apart.
+	protected static void Tap(params string[] names)
+	{
+		foreach (string name in names)
+		{
+			Kit.Tap(GameObject.Find(name));
+			Engine.Run(0.1f);
+		}
+	}
+
 	// How many times the analytics event was sent.
 	protected static int Events(string name) { return GA_Design.Events.Count(e => e.name == name); }
 }

@@ -16,15 +16,6 @@ public class MenuTests : GameTest
 		Engine.Run(0.2f);
 	}
 
-	static void Tap(params string[] names)
-	{
-		foreach (string name in names)
-		{
-			Kit.Tap(GameObject.Find(name));
-			Engine.Run(0.1f);
-		}
-	}
-
 	static State Menu { get { return MainMenuGuiManager.Instance.menuState; } }
 	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool Sent(string name) { return Events(name) > 0; }

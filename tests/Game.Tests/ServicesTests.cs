@@ -111,11 +111,7 @@ public class ServicesTests : GameTest
 		{
 			Engine.LoadScene("MainMenu");
 			Engine.Run(0.2f);
-			foreach (string name in new[] { "PlayButton", "World_1_Button", "LevelButton_5" })
-			{
-				Kit.Tap(GameObject.Find(name));
-				Engine.Run(0.1f);
-			}
+			Tap("PlayButton", "World_1_Button", "LevelButton_5");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Level_5", 3f));
 		}
 		finally { LevelExtras.Add = null; }
