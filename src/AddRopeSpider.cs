@@ -112,10 +112,10 @@ public class AddRopeSpider : MonoBehaviour
     {
         _isPlayerSwinging = false;
         _isAnimating = false;
-        // Places the inner transform back where Awake hung it: the start offset below the rope
-        // position saved in Awake.
-        _transformMain.position = _startPosition - Vector3.up * _startOffset;
+        // Turns the root back first, then places the inner transform back where Awake hung it: the
+        // start offset below the rope position saved in Awake.
         _rootTransform.localEulerAngles = _startEulerAngles;
+        _transformMain.position = _startPosition - Vector3.up * _startOffset;
         _transformMain.localEulerAngles = Vector3.zero;
         spiderSpeed = _startSpeed;
         _collider.enabled = false;

@@ -360,8 +360,10 @@ public class LevelModesTests : GameTest
 		float start = Read(kind);
 		Assert.True(Until(() => Read(kind) != start, 5f));
 		Assert.True(Pos.x > 1f);
+		if (kind == "ropeSpider") { Engine.Run(2f); HostInput.Tap("Jump"); }   // swings, and jumps off while the rope is turned
 		DieAndReset();
 		Assert.Equal(start, Read(kind), 2);
+		if (kind == "ropeSpider") Assert.Equal(14f, T("ROPE_SPIDER/RopeSpider(Clone)/_Transform").position.x, 2);
 		Assert.Empty(Engine.Exceptions);
 	}
 
