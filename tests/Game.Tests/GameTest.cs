@@ -18,6 +18,13 @@ public abstract class GameTest
 
 	protected static UIPanel Panel(string name) { return GameObject.Find(name).GetComponent<UIPanel>(); }
 
+	// Loads the main menu and lets its panels come in.
+	protected static void Load()
+	{
+		Engine.LoadScene("MainMenu");
+		Engine.Run(0.2f);
+	}
+
 	// Taps the named controls in turn, a tenth of a second apart.
 	protected static void Tap(params string[] names)
 	{

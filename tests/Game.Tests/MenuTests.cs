@@ -10,12 +10,6 @@ public class MenuTests : GameTest
 {
 	const string Sku = "manuganu2_remove_ad", Package = "com.Galnedor.Manuganu2";
 
-	static void Load()
-	{
-		Engine.LoadScene("MainMenu");
-		Engine.Run(0.2f);
-	}
-
 	static State Menu { get { return MainMenuGuiManager.Instance.menuState; } }
 	static string Text(string name) { return GameObject.Find(name).GetComponent<SpriteText>().Text; }
 	static bool Sent(string name) { return Events(name) > 0; }

@@ -109,8 +109,7 @@ public class ServicesTests : GameTest
 		LevelExtras.Add = n => { LevelExtras.FireBall(new Vector3(30f, 2f, 0f)); LevelExtras.FireFall(new Vector3(40f, 0f, 0f)); };
 		try
 		{
-			Engine.LoadScene("MainMenu");
-			Engine.Run(0.2f);
+			Load();
 			Tap("PlayButton", "World_1_Button", "LevelButton_5");
 			Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Level_5", 3f));
 		}
