@@ -275,7 +275,8 @@ public class AudioManager : UnitySingleton<AudioManager> {
 			enableSFX = !enableSFX;
 
 			foreach (ClipInfo clip in _activeSFX) {
-				clip.source.Stop();
+				if (clip.source != null)
+					clip.source.Stop();
 			}
 
 			if (_activeMusicSFX != null) {
@@ -295,7 +296,7 @@ public class AudioManager : UnitySingleton<AudioManager> {
 			enableSFX = !enableSFX;
 
 			foreach (ClipInfo clip in _activeSFX) {
-				if (!clip.source.isPlaying && clip.source.loop) {
+				if (clip.source != null && !clip.source.isPlaying && clip.source.loop) {
 					clip.source.Play();
 				}
 			}

@@ -204,6 +204,7 @@ public class BlueStoneGenerator : MonoBehaviour
             // point sits 2 up. The middle is a Bézier control point, so the curve's apex at t =
             // 0.5 only reaches 0.25·P0 + 0.5·P1 + 0.25·P2, which is 1 up.
             _sortedTransform[0].position = transform.position + (transform.right * -width);
+            _sortedTransform[2].position = transform.position + (transform.right * width);
             
             if (!flatLine)
             {
@@ -215,8 +216,6 @@ public class BlueStoneGenerator : MonoBehaviour
                 // straight line.
                 _sortedTransform[1].position = (_sortedTransform[0].position + _sortedTransform[2].position) / 2;
             }
-
-            _sortedTransform[2].position = transform.position + (transform.right * width);
         }
         
         SetSecondaryPositions();
@@ -244,8 +243,8 @@ public class BlueStoneGenerator : MonoBehaviour
         }
         else
         {
-            _sortedTransform[3].gameObject.SetActive(false);
-            _sortedTransform[4].gameObject.SetActive(false);
+            if (_sortedTransform.Length > 3) _sortedTransform[3].gameObject.SetActive(false);
+            if (_sortedTransform.Length > 4) _sortedTransform[4].gameObject.SetActive(false);
         }
     }
 

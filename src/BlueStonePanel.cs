@@ -67,7 +67,7 @@ public class BlueStonePanel : MonoBehaviour
 		{
 			_panel.StartTransition("Dismiss Forward");	
 		}
-		else
+		else if(_panelIsActive)
 		{
 			_panel.StartTransition("Bring In Back");	
 		}

@@ -44,6 +44,8 @@ public class Boss_4_Follow : MonoBehaviour {
 		GameManager.OnResetCharacter += Reset;
 		// DeathTrigger - OnPlayerIsDead
 		DeathTrigger.OnPlayerIsDead += PlayerIsDead;
+		// CheckPointTrigger - OnActivateCheckPoint
+		CheckPointTrigger.OnActivateCheckPoint += CheckPoint;
 		
 	}
 	
@@ -60,6 +62,8 @@ public class Boss_4_Follow : MonoBehaviour {
 		GameManager.OnResetCharacter -= Reset;
 		// DeathTrigger - OnPlayerIsDead
 		DeathTrigger.OnPlayerIsDead -= PlayerIsDead;
+		// CheckPointTrigger - OnActivateCheckPoint
+		CheckPointTrigger.OnActivateCheckPoint -= CheckPoint;
 		
 	}
 
@@ -139,5 +143,9 @@ public class Boss_4_Follow : MonoBehaviour {
 
 	void PlayerIsDead() {
 		_playerIsDead = true;
+	}
+
+	void CheckPoint(int id) {
+		_checkPointReached = true;
 	}
 }

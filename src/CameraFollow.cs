@@ -553,7 +553,7 @@ public class CameraFollow : MonoBehaviour
 	{
 		float xRot = ProcessCameraXRot();
 		float yRot = ProcessCameraYRot();
-		float zRot = _transform.localRotation.z;
+		float zRot = _transform.localEulerAngles.z;
 		
 		if (Time.timeScale > 0)
 			_mainCamTransform.localRotation = Quaternion.Euler(xRot, yRot, zRot);	
@@ -641,7 +641,7 @@ public class CameraFollow : MonoBehaviour
 		_yOffsetTemp = _defaultYOffset;
 		_zOffsetTemp = _defaultZOffset;
 		
-		_transform.position = newPosition - new Vector3(_defaultXOffset, -_defaultYOffset, _defaultZOffset);	
+		_transform.position = newPosition - new Vector3(-_defaultXOffset * _rotationDirection, -_defaultYOffset, _defaultZOffset);	
 
 		_yRotationTemp = _cameraDefaultYRot * _rotationDirection;		
 	}
@@ -927,7 +927,7 @@ public class CameraFollow : MonoBehaviour
 				
 				if (_target.position.y - _hitInfoLower.point.y > _limitToGround)
 				{
-					_yPos = _target.position.y;
+					_yPos = Mathf.Min(_yPos, _target.position.y);	// keeps the ceiling limit set above
 				}
 				else
 				{

@@ -6,9 +6,11 @@ public class CapeIconRotate : MonoBehaviour {
 	private Transform _transform;
 	private MeshRenderer _meshRenderer;
 	private bool _isVisible;
+	private Vector3 _startPos;
 	
 	void Awake () {
 		_transform = transform.parent;
+		_startPos = _transform.position;
 		_meshRenderer = GetComponent<MeshRenderer>();
 	}
 
@@ -64,7 +66,7 @@ public class CapeIconRotate : MonoBehaviour {
 	}
 
 	IEnumerator TurnCape() {
-		Vector3 _currentPos = _transform.position;
+		Vector3 _currentPos = _startPos;
 		while (_isVisible) {
 			_transform.position = _currentPos + (Vector3.up * (Mathf.Sin(Time.time * 2f) * 0.5f));
 			yield return null;

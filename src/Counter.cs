@@ -36,9 +36,8 @@ public class Counter : MonoBehaviour
         {
             _elapsedTimeSeconds     	= GameManager.Instance.passedTime;
             
-            // Ceiling minus one gives the whole seconds elapsed. For example, 61.3 gives 62 - 1 =
-            // 61, shown as 01:01.
-            _roundedSeconds 			= Mathf.CeilToInt(_elapsedTimeSeconds) - 1;
+            // The floor gives the whole seconds elapsed. For example, 61.3 gives 61, shown as 01:01.
+            _roundedSeconds 			= Mathf.FloorToInt(_elapsedTimeSeconds);
             
             _txtSeconds             	= _roundedSeconds % 60;
             _txtMinutes             	= _roundedSeconds / 60;

@@ -19,6 +19,7 @@ public class FireFall : MonoBehaviour
 	private CheckDistance _checkDistance;
 	
 	private bool _isPlayerNear;
+	private bool _isCycling;
 	
 	private Vector3 _triggerLocalScale;
     
@@ -56,6 +57,7 @@ public class FireFall : MonoBehaviour
     {
         _checkDistance.OnPlayerTrigger -= PlayerTrigger;
         GameManager.OnResetCharacter -= Reset;
+        _isCycling = false;
     }
     
     public void SetTriggerAttributes()
@@ -69,7 +71,12 @@ public class FireFall : MonoBehaviour
     private void PlayerTrigger(bool isPlayerNear)
     {
        _isPlayerNear = isPlayerNear;
-        StartCoroutine(TimeOffset(timeOffset));
+        // One enable/disable cycle at a time: a running cycle goes on while the player is near.
+        if (!_isCycling)
+        {
+            _isCycling = true;
+            StartCoroutine(TimeOffset(timeOffset));
+        }
     }
 	
 	/// <summary>
@@ -100,6 +107,10 @@ public class FireFall : MonoBehaviour
             
             StartCoroutine(DisableFireFall(disableDuration));
         }
+        else
+        {
+            _isCycling = false;
+        }
     }
     
     private IEnumerator DisableFireFall(float duration)
@@ -128,6 +139,7 @@ public class FireFall : MonoBehaviour
             UnitySingleton<AudioManager>.Instance.StopSFX(_source);
         }
 	    StopAllCoroutines();
+        _isCycling = false;
     }
 
     private IEnumerator ScaleTrigger()

@@ -6,6 +6,7 @@ public class IntroManager : MonoBehaviour
 {
 
     bool _joystickConnected;
+    bool _hasFiredEvent;
     bool _yButtonPressed, _backButtonPressed;
 
     float _searchPeriod = 1f;
@@ -69,9 +70,10 @@ public class IntroManager : MonoBehaviour
                 if (OnConnectedJoystick != null) OnConnectedJoystick(true);
             }
             // if joystick was disconnected we need a coroutine to check it as Unity doesn't update their params after disconnection till you recconect joystick
-            else if (_joystickConnected && controllers.Length == 0 || !_joystickConnected && controllers.Length == 0)
+            else if (_joystickConnected && controllers.Length == 0 || !_joystickConnected && controllers.Length == 0 && !_hasFiredEvent)
             {
                 _joystickConnected = false;
+                _hasFiredEvent = true;
                 if (OnConnectedJoystick != null) OnConnectedJoystick(false);
             }
 

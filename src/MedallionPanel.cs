@@ -64,7 +64,7 @@ public class MedallionPanel : MonoBehaviour
 		{
 			_panel.StartTransition("Dismiss Forward");
 		}
-		else
+		else if(_panelIsActive)
 		{
 			_panel.StartTransition("Bring In Back");
 		}

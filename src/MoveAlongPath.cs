@@ -168,14 +168,15 @@ public class MoveAlongPath : MonoBehaviour
         StopCoroutine("MoveObject");
     }
     /// <summary>
-    /// A true signal always starts a new MoveObject; a false one stops it only on looping paths, so
-    /// a one-way object keeps going after the player leaves.
+    /// A true signal (re)starts MoveObject, so only one runs; a false one stops it only on looping
+    /// paths, so a one-way object keeps going after the player leaves.
     /// </summary>
     void PlayerTrigger(bool enable)
     {
         if (enable)
         {
             _canMove = true;
+            StopCoroutine("MoveObject");
             StartCoroutine("MoveObject");
         }
         else if (!enable && loop)

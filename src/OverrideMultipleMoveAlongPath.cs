@@ -30,7 +30,7 @@ public class OverrideMultipleMoveAlongPath : MonoBehaviour
             for (int i = 0; i < _moveAlong.Length; i += 2)
             {
                 _moveAlong[i].timeOffset = _newOffset;
-                _moveAlong[i+1].timeOffset = _newOffset;
+                if (i + 1 < _moveAlong.Length) _moveAlong[i+1].timeOffset = _newOffset;
                 _newOffset += newOffset;
             }
         }

@@ -13,7 +13,7 @@ public class OverrideMutipleFreeMove : MonoBehaviour
 
     void Start()
     {
-        if (overrideTimeOffset || overrideAnimationCurve)
+        if (overrideTimeOffset || overrideAnimationCurve || overrideSpeed)
         {
             List<GameObject> children = new List<GameObject>();
             Transform parentTransform = transform.parent;

@@ -148,7 +148,7 @@ public class PathGenerator : MonoBehaviour
 
             float divs = 1f / (float)numberOfPoints;
 
-            if (i == controlPoints.Length - 2)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
+            if (i == controlPoints.Length - 2 && numberOfPoints > 1)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
             {
                 divs = 1f / (float)(numberOfPoints - 1f);
             }
@@ -208,7 +208,7 @@ public class PathGenerator : MonoBehaviour
 
             float divs = 1f / (float)numberOfPoints;
 
-            if (i == controlPoints.Length - 2)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
+            if (i == controlPoints.Length - 2 && numberOfPoints > 1)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
             {
                 divs = 1f / (float)(numberOfPoints - 1f);
             }

@@ -149,6 +149,7 @@ public class PiecedStone : MonoBehaviour
 	
 	private void Reset ()
 	{
+		StopAllCoroutines();
 		Physics.IgnoreCollision (stoneCollider, _player, false);
 		piecedStoneTransform.localEulerAngles = _piecedStoneTransformStartRotation;
 		for (int i=0; i < _piecesStartPosition.Length; i++)

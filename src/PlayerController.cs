@@ -282,7 +282,7 @@ public class PlayerController : MonoBehaviour {
 					if (_playerState.isStoppingWhileClimbing)
 					{
 						_playerState.KeepOnClimbing();
-						_playerState.KeepOnClimbing();
+						_playerAnimation.KeepOnClimbing();
 					}	
 				}
 			}	

@@ -38,11 +38,11 @@ public class PlayerInput : MonoBehaviour
 
 	private void Start()
 	{
-		StartCoroutine(CheckForControllers());
 	}
 
     private void OnEnable()
     {
+		StartCoroutine(CheckForControllers());
 		MutePlayerControl.OnDisableControl += DisableControl;
 		GameManager.OnCallButtonsPanel += CallButtonPanel;
     }
@@ -115,9 +115,10 @@ public class PlayerInput : MonoBehaviour
 				Screen.sleepTimeout = SleepTimeout.NeverSleep;
 			}
 			else if (joystickConnected && controllers.Length == 0 || 
-				!joystickConnected && controllers.Length == 0)
+				!joystickConnected && controllers.Length == 0 && !hasFiredEvent)
 			{
 				joystickConnected = false;
+				hasFiredEvent = true;
 				if (OnConnectedJoystick != null)
 				{
 					OnConnectedJoystick(false);
@@ -225,6 +226,7 @@ public class PlayerInput : MonoBehaviour
 			if (isRolling || Input.GetAxis("Roll") > 0.2f && canRollTouch || Input.GetButtonDown("Roll"))
 			{
 				canRollTouch = false;
+				isRolling = false;
 				down = true;
 			}
 		}

@@ -426,7 +426,7 @@ public class PlayerMotor : MonoBehaviour
             }
             else if (col.gameObject.layer == LayerMask.NameToLayer("ClimbUpDown"))
             {
-                if (!_playerState.isClimbingUp || !_playerState.isClimbingDown)
+                if (!_playerState.isClimbingUp && !_playerState.isClimbingDown)
                 {
                     if (col.CompareTag("VerticalModeUpTrigger"))
                     {
@@ -822,7 +822,7 @@ public class PlayerMotor : MonoBehaviour
                 vSpeed -= _gravity * Time.deltaTime;
                 vSpeed = Mathf.Max(vSpeed, -_horizontalMaxVspeed);
 
-                if (controller.collisionFlags == CollisionFlags.Above && vSpeed > 0)
+                if ((controller.collisionFlags & CollisionFlags.Above) != 0 && vSpeed > 0)
                 {
                     vSpeed = -vSpeed;
                 }
@@ -944,7 +944,7 @@ public class PlayerMotor : MonoBehaviour
 
         if (pullUpVector.magnitude > 1)
         {
-            pullUpVector.Normalize();
+            pullUpVector = pullUpVector.normalized;
         }
 
         pullUpVector *= speed;

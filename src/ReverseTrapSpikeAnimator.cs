@@ -93,6 +93,7 @@ public class ReverseTrapSpikeAnimator : MonoBehaviour
     
     private void Reset()
     {
+        StopAllCoroutines();
         for (int i = 0; i < _meshTransform.Length; i++)
         {
             _meshTransform[i].localPosition = _meshStartPosition[i];

@@ -124,6 +124,7 @@ public class RollingBall : MonoBehaviour {
         transform.eulerAngles = _startUpEulerAngles; 
         collider.material.dynamicFriction = 0f;
         rigidbody.drag = 0f;
+        rigidbody.isKinematic = true;
         rigidbody.Sleep();
         if (_fx.isPlaying)
         {

@@ -23,7 +23,7 @@ public class ShowTime : MonoBehaviour
         gui.fontSize = 25;
 
         elapsedTimeSeconds = Time.time - levelStartTime;
-        roundedSeconds = Mathf.CeilToInt(elapsedTimeSeconds) - 1;
+        roundedSeconds = Mathf.FloorToInt(elapsedTimeSeconds);
         txtSeconds = roundedSeconds % 60;
         txtMinutes = roundedSeconds / 60;
         gui.text = string.Format("{0:00}:{1:00}", txtMinutes, txtSeconds);

@@ -101,7 +101,7 @@ public class SwimModeTrigger : MonoBehaviour {
                 {
                     OnSwimMode(false);
                 }
-                _sfx = splashEnd;
+                _sfx = splashStart;
                 if (_enableMusicByDefault)
                 {
                     UnitySingleton<AudioManager>.Instance.UnPauseMusic();

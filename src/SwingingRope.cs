@@ -189,7 +189,11 @@ public class SwingingRope : MonoBehaviour {
 			BasicSwinging ();
 			RopeComponentsTransform ();
 			BoxColliderObjectsTransform ();
-			SegmentPosition_2D ();
+			if(ropeStyle == RopeStyle.RealMesh){
+				RealRopeUpdate ();
+			}else{
+				SegmentPosition_2D ();
+			}
 		}
 
 		if (drawLines) {
@@ -307,7 +311,7 @@ public class SwingingRope : MonoBehaviour {
 		_tubeRenderer.crossSegments = radialSegment;
 		_tubeRenderer.material = material;
 		_tubeRenderer.useLightProbes = useLightProbes;
-		SegmentPosition_3D ();
+		RealRopeUpdate ();
 	}
 	
 	/// Build the 2D rope mesh

@@ -122,7 +122,7 @@ public class TargetLock : MonoBehaviour
 	{
 		float _t 	= 0.0f;
 
-		while(_t < _boingDuration)
+		while(_t < 1f)
 		{
 			_t += Time.deltaTime / _boingDuration;
 

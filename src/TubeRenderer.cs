@@ -98,6 +98,8 @@ public class TubeRenderer: MonoBehaviour {
 		if (points.Length < 2) {
 			return;
 		}
+		// A new number of points needs new mesh arrays.
+		_calculated = _calculated && tubeVertex.Length == points.Length + 2;
 		tubeVertex = new TubeVertex[points.Length + 2];
 		
 		Vector3 posShift = (points [0] - points [1]) * 0.02f;

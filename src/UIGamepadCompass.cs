@@ -62,9 +62,9 @@ public class UIGamepadCompass : MonoBehaviour
 			if (scrollList.orientation == UIScrollList.ORIENTATION.HORIZONTAL)
 			{
 				if (dir == UIGamepadManager.GAMEPAD_DIRECTION.RIGHT) {
-					returnObject = GetNextListItem(-1);
-				} else if (dir == UIGamepadManager.GAMEPAD_DIRECTION.LEFT) {
 					returnObject = GetNextListItem(1);
+				} else if (dir == UIGamepadManager.GAMEPAD_DIRECTION.LEFT) {
+					returnObject = GetNextListItem(-1);
 				}
 			}
 			
@@ -100,7 +100,7 @@ public class UIGamepadCompass : MonoBehaviour
 		{
 			if ((returnObject != null)&&(!isMirror)) {
 				UIGamepadCompass nextCompass = returnObject.GetComponent<UIGamepadCompass>();
-				nextCompass.MirrorSender( gameObject, dir );
+				if (nextCompass != null) { nextCompass.MirrorSender( gameObject, dir ); }
 			} 
 		}
 		

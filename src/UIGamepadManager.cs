@@ -84,7 +84,7 @@ public class UIGamepadManager : MonoBehaviour
     }
     public class UIGamepadInfo
     {
-        public UIListButton lastHoveredListButton = null;
+        public UIListItem lastHoveredListButton = null;
     }
 
     public class HotkeyInfo
@@ -262,12 +262,12 @@ public class UIGamepadManager : MonoBehaviour
                 list.ScrollToItem(activeListItem, listEaseTime, listEaseType);
 
                 //Set the most previous list button for this UIScrollList
-                GetUIGamepadInfo(list.gameObject).lastHoveredListButton = (UIListButton)activeControl;
+                GetUIGamepadInfo(list.gameObject).lastHoveredListButton = (UIListItem)activeControl;
             }
              
         }
 
-        if (oldControl != null)
+        if (oldControl != null && oldControl != control)
         {
             RemoveHoverFrom(oldControl);
         }
@@ -429,7 +429,8 @@ public class UIGamepadManager : MonoBehaviour
 
         //last ditch effort, get a compass no matter what
         activeCompass = FindObjectOfType(typeof(UIGamepadCompass)) as UIGamepadCompass;
-        HoverFocusTo(activeCompass.gameObject);
+        if(activeCompass != null)
+            HoverFocusTo(activeCompass.gameObject);
         return;
 
         
@@ -497,7 +498,7 @@ public class UIGamepadManager : MonoBehaviour
         {
             if(Input.GetAxis("Horizontal") != 0 ||  Input.GetAxis("Vertical") != 0)
             {
-                if(activeControl == null)
+                if(activeControl == null && firstHoverObject != null)
                 {
                     activeControl = firstHoverObject.GetComponent<AutoSpriteControlBase>();
                 }

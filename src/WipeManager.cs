@@ -48,6 +48,7 @@ public class WipeManager : MonoBehaviour
         MainMenuManager.OnLoadLevel += LoadLevel;
         IntroManager.OnLoadFirstLevel += LoadLevel;
         TheEndManager.OnLoadMainMenu += LoadLevel;
+        ScreenWipe.OnFinishWipeAnimation += WipeFinished;
     }
 
     void OnDisable()
@@ -56,6 +57,7 @@ public class WipeManager : MonoBehaviour
         MainMenuManager.OnLoadLevel -= LoadLevel;
         IntroManager.OnLoadFirstLevel -= LoadLevel;
         TheEndManager.OnLoadMainMenu -= LoadLevel;
+        ScreenWipe.OnFinishWipeAnimation -= WipeFinished;
     }
 
     void Start()
@@ -72,6 +74,11 @@ public class WipeManager : MonoBehaviour
         _swap = !_swap;
 
         StartCoroutine(ScreenWipe.use.ShapeWipe(_swap ? _camera1 : _camera2, _swap ? _camera2 : _camera1, _wipeTime, zoom, shapeMesh, _rotateAmount, curve));
+    }
+
+    // The wipe has ended: the next one may start.
+    void WipeFinished()
+    {
         _inProgress = false;
     }
 
