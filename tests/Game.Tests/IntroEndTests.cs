@@ -5,6 +5,19 @@ using Xunit;
 
 public class IntroEndTests : GameTest
 {
+	// Skip while the opening wipe still runs: that wipe ends open and no second wipe shrinks the shape behind it;
+	// Level_1 loads 1 s after the tap.
+	[Fact]
+	public void J2_SkipDuringTheOpeningWipeLeavesThatWipeAlone()
+	{
+		Engine.LoadScene("Intro");
+		Engine.Run(0.3f);
+		Kit.Tap(GameObject.Find("SkipButton"));
+		Engine.Run(0.8f);
+		Assert.Equal(Vector3.one, GameObject.Find("WipeManager").transform.Find("WipeShape").localScale);
+		Assert.True(Engine.RunUntil(() => Application.loadedLevelName == "Level_1", 0.3f));
+	}
+
 	[Fact]
 	public void J2_TheStoryShowsTheSubtitlesAndLoadsLevel1()
 	{

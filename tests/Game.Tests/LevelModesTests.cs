@@ -1,6 +1,7 @@
 // J20 modes, J21 camera, J25 traps, enemies and bosses: the host's Level_N with the pieces of LevelExtras,
 // played with Jump as a player gives it.
 using System;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.Hosting;
@@ -54,16 +55,22 @@ public class LevelModesTests : GameTest
 		return LevelExtras.Zone<T>(new Vector3(x, y, 0f), new Vector3(1f, 4f, 6f), set);
 	}
 
-	[Fact]
-	public void J20_RopeCatchesTheJumpingPlayerAndJumpLetsGo()
+	// The rope drawn as a line or as a tube mesh; the tube's points follow the swing.
+	[Theory]
+	[InlineData(SwingingRope.RopeStyle.FakeMesh)]
+	[InlineData(SwingingRope.RopeStyle.RealMesh)]
+	public void J20_RopeCatchesTheJumpingPlayerAndJumpLetsGo(SwingingRope.RopeStyle style)
 	{
-		Play(() => LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10));
+		Play(() => LevelExtras.Rope(new Vector3(20f, 12f, 0f), 10, false, style));
 		Assert.True(Until(() => Pos.x > 14f));
 		HostInput.Tap("Jump");
 		Assert.True(Until(() => State.state == St.Swinging, 2f));
 		Assert.Equal(Mode.Horizontal, State.mode);
 		Assert.True(State.isSwinging);
+		TubeRenderer tube = (TubeRenderer)UnityEngine.Object.FindObjectOfType(typeof(TubeRenderer));
+		Vector3 end = tube != null ? tube.tubeVertex[tube.tubeVertex.Length - 2].point : Vector3.zero;
 		Engine.Run(0.2f);
+		if (style == SwingingRope.RopeStyle.RealMesh) Assert.NotEqual(end, tube.tubeVertex[tube.tubeVertex.Length - 2].point);
 		Assert.Equal(0f, Motor.speed);
 		Assert.True(Pos.y > 2f);
 		HostInput.Tap("Jump");
@@ -284,10 +291,19 @@ public class LevelModesTests : GameTest
 		Assert.Equal(12f, Offset('z'), 1);
 	}
 
+	// The crusher stands in a group whose OverrideMutipleFreeMove gives it a new speed, and nothing else.
 	[Fact]
 	public void J25_CrusherWakesNearHidesOnItsHitAndComesBackOnReset()
 	{
-		Play(() => LevelExtras.Obstacle(new Vector3(30f, 6f, 0f), false));
+		Play(() =>
+		{
+			GameObject group = Kit.Obj("Crushers", null);
+			LevelExtras.Obstacle(new Vector3(30f, 6f, 0f), false).transform.parent = group.transform;
+			OverrideMutipleFreeMove o = Kit.Obj("Override", group, typeof(OverrideMutipleFreeMove)).GetComponent<OverrideMutipleFreeMove>();
+			o.overrideSpeed = true;
+			o.newSpeed = 2f;
+		});
+		Assert.Equal(2f, T("StoneCrusher").GetComponent<FreeMove>().speed);
 		Transform body = T("StoneCrusher/_Transform");
 		Engine.Run(0.2f);
 		Assert.Equal(0f, body.localPosition.y);
@@ -358,13 +374,86 @@ public class LevelModesTests : GameTest
 			BeforeCheckPointDeath();
 		});
 		float start = Read(kind);
+		// spikes that follow one another 1.25 s apart: the last is still waiting when the player is reset
+		GameObject spikes = kind.EndsWith("pikes") ? GameObject.Find("TrapSpikes/Spikes/_Trigger") : null;
+		if (kind == "spikes") spikes.GetComponent<TrapSpikesAnimator>().waitTime = 1.25f;
+		if (kind == "reverseSpikes") spikes.GetComponent<ReverseTrapSpikeAnimator>().waitTime = 1.25f;
+		float lastSpike = spikes != null ? T("TrapSpikes/Spikes/Spike_2").localPosition.y : 0f;
 		Assert.True(Until(() => Read(kind) != start, 5f));
 		Assert.True(Pos.x > 1f);
 		if (kind == "ropeSpider") { Engine.Run(2f); HostInput.Tap("Jump"); }   // swings, and jumps off while the rope is turned
 		DieAndReset();
 		Assert.Equal(start, Read(kind), 2);
 		if (kind == "ropeSpider") Assert.Equal(14f, T("ROPE_SPIDER/RopeSpider(Clone)/_Transform").position.x, 2);
+		if (kind == "rollingBall") Assert.True(T("RollingBall").GetComponent<Rigidbody>().isKinematic);
+		if (spikes != null) { Engine.Run(0.4f); Assert.Equal(lastSpike, T("TrapSpikes/Spikes/Spike_2").localPosition.y, 2); }
 		Assert.Empty(Engine.Exceptions);
+	}
+
+	// A row of stones laid out by BlueStoneGenerator from three control points (no secondary curve) is collected.
+	[Fact]
+	public void J22_GeneratedRowOfStonesIsCollected()
+	{
+		Play(() =>
+		{
+			GameObject stone = Kit.Prefab("GeneratedStone", typeof(BoxCollider), typeof(BlueStoneCollect));
+			stone.GetComponent<BoxCollider>().isTrigger = true;
+			GameObject turn = Kit.Obj("_Turn", stone, typeof(CollectibleTurn));
+			stone.GetComponent<BlueStoneCollect>().mesh = Kit.Obj("_Mesh", turn, typeof(MeshRenderer), typeof(MeshIsVisible));
+			GameObject row = Kit.Obj("Row", Scenes.Group("GENERATED", null), typeof(BlueStoneGenerator));
+			for (int i = 0; i < 3; i++) Kit.Obj("Point_" + i, row).transform.position = new Vector3(20f + 4f * i, 1f, 0f);
+			BlueStoneGenerator g = row.GetComponent<BlueStoneGenerator>();
+			g.generationType = BlueStoneGenerator.GenerationType.Row;
+			g.blueStone = stone;
+			g.blueStoneCount = 5;
+		});
+		Assert.True(Until(() => Pos.x > 30f));
+		BlueStoneCollect[] row = UnityEngine.Object.FindObjectsOfType(typeof(BlueStoneCollect)).Cast<BlueStoneCollect>().Where(s => s.name == "GeneratedStone(Clone)").ToArray();
+		Assert.Equal(5, row.Length);
+		Assert.All(row, s => Assert.False(s.mesh.renderer.enabled));
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// The player runs past a fire fall (beside the run) or a one-way path enemy, a reverse zone turns him back, and
+	// he comes near again: one fire cycle goes on (the fire stays off through its pause), one move goes on at its speed.
+	[Theory]
+	[InlineData("fireFall", 40f)]
+	[InlineData("pathEnemy", 66f)]
+	public void J25_LeavingAndComingBackKeepsOneCycleAndOneMove(string kind, float reverseX)
+	{
+		Play(() =>
+		{
+			if (kind == "fireFall") LevelExtras.FireFall(new Vector3(20f, 0f, 8f)).GetComponent<FireFall>().disableDuration = 3f;
+			else LevelExtras.PathMover("Enemy", new Vector3(15f, 1f, 0f), new[] { new Vector3(40f, 8f, 5f), new Vector3(40f, 8f, 50f), new Vector3(40f, 8f, 100f) }, 10f);
+			Zone<ReverseDirectionTrigger>(reverseX, 2f, r => r.newDirection = -1);
+		});
+		CheckDistance near = T(kind == "fireFall" ? "FireFall/_CheckDistance" : "Enemy_Group/_CheckDistance").GetComponent<CheckDistance>();
+		Assert.True(Until(() => near.isPlayerNear));
+		Assert.True(Until(() => !near.isPlayerNear));
+		Assert.True(Until(() => near.isPlayerNear));
+		if (kind == "fireFall")
+		{
+			Engine.Run(0.3f);
+			Assert.False(T("FireFall/_Trigger").GetComponent<BoxCollider>().enabled);
+		}
+		else
+		{
+			float z = T("Enemy").position.z;
+			Engine.Run(0.5f);
+			Assert.Equal(z + 5f, T("Enemy").position.z, 0);
+		}
+		Assert.Empty(Engine.Exceptions);
+	}
+
+	// Past the checkpoint, Boss_4 keeps its speed override through the reset: it goes on at its low speed.
+	[Fact]
+	public void J25_Boss4KeepsItsSpeedOverrideWhenResetPastTheCheckpoint()
+	{
+		Play(() => LevelExtras.PathMover("Boss_4", new Vector3(50f, 1f, 0f), new[] { new Vector3(40f, 1f, 0f), new Vector3(100f, 1f, 0f), new Vector3(190f, 1f, 0f) }, 10f, typeof(Boss_4_Follow)));
+		Assert.True(Until(() => Pos.x > Scenes.Course.CheckPointX));
+		DieAndReset();
+		Engine.Run(1f);
+		Assert.Equal(14f, T("Boss_4").GetComponent<MoveAlongPath>().speed);
 	}
 
 	// Bosses and a path enemy wait at their path's start, go once the player comes near, and are back on reset.
@@ -410,6 +499,8 @@ public class LevelModesTests : GameTest
 		{
 			Assert.True(Until(() => m.GetComponent<BoxCollider>().enabled, 3f));
 			Assert.True(T("Enemy/_Transform").GetComponent<MeshRenderer>().enabled);
+			Engine.Run(0.6f);   // the bounce plays its whole curve, back to full size
+			Assert.Equal(Vector3.one, T("Enemy/_Transform").localScale);
 		}
 		DieAndReset();
 		Assert.Equal(start, m.position);

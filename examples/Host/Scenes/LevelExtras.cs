@@ -144,8 +144,9 @@ public static class LevelExtras
 		return Wake(g);
 	}
 
-	// A swinging rope hanging from top, woken by its CheckDistance; with a spider climbing down when asked.
-	public static GameObject Rope(Vector3 top, int length, bool spider = false)
+	// A swinging rope hanging from top, woken by its CheckDistance, drawn as a line or a tube mesh; with a spider
+	// climbing down when asked.
+	public static GameObject Rope(Vector3 top, int length, bool spider = false, SwingingRope.RopeStyle style = SwingingRope.RopeStyle.FakeMesh)
 	{
 		GameObject g = Group("SwingingRope_Group", top);
 		Near(g, Vector3.zero, 30f);
@@ -160,7 +161,7 @@ public static class LevelExtras
 			a.addSpider = true; a.spider = s; a.spiderSpeed = 2f; a.sfx = Clip();
 		}
 		SwingingRope rope = r.AddComponent<SwingingRope>();
-		rope.ropeStyle = SwingingRope.RopeStyle.FakeMesh;
+		rope.ropeStyle = style;
 		rope.ropeLength = length;
 		rope.collisionStartAt = 1;
 		rope.ropeSmoothing = Kit.Linear();
@@ -349,7 +350,7 @@ public static class LevelExtras
 		MoveAlongPath p = m.AddComponent<MoveAlongPath>();
 		p.moveBy = MoveAlongPath.MoveBy.Speed; p.speed = speed; p.speedCurve = One();
 		foreach (Type t in scripts) m.AddComponent(t);
-		if (m.GetComponent<TargetLock>() != null) { m.GetComponent<TargetLock>()._animationCurve = One(); m.GetComponent<TargetLock>().sfx = Clip(); }
+		if (m.GetComponent<TargetLock>() != null) { m.GetComponent<TargetLock>()._animationCurve = Kit.Linear(); m.GetComponent<TargetLock>().sfx = Clip(); }
 		if (m.GetComponent<Boss_2_Follow>() != null) m.GetComponent<Boss_2_Follow>()._bossShooting = m.GetComponent<Boss_2_Follow>()._bossFlee = Clip();
 		if (name.StartsWith("Boss")) m.tag = "Boss";
 		Part("_PathGenerator", path, Vector3.zero, typeof(PathGenerator)).GetComponent<PathGenerator>().numberOfPoints = 4;
