@@ -36,10 +36,6 @@ public class PlayerInput : MonoBehaviour
 		_canRollJoy = false;
 	}
 
-	private void Start()
-	{
-	}
-
     private void OnEnable()
     {
 		StartCoroutine(CheckForControllers());
