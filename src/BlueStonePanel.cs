@@ -2,8 +2,8 @@
  * Slides the blue stone panel in on the first collection and out again 1.2 seconds after the last
  * one, because every further collection resets the shared timer. Pausing moves it out, and
  * unpausing brings it back in when it was showing. The control-disabled event sets _levelIsEnding,
- * which ends the dismiss coroutine early with a forward dismissal. When the DismissBack transition ends, the panel is parked at
- * _safePoint.
+ * which ends the dismiss coroutine early with a forward dismissal. When the DismissBack transition
+ * ends, the panel is parked at _safePoint.
  */
 using UnityEngine;
 using System.Collections;
