@@ -54,12 +54,12 @@ public class FreeMove : MonoBehaviour
 
         if (base.transform.parent != null && base.transform.parent.FindChild("_CheckDistance"))
         {
-           _checkDistance = base.transform.parent.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>() as CheckDistance;
+           _checkDistance = base.transform.parent.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
             Destroy(base.transform.FindChild("_CheckDistance").gameObject);
         }
         else
         {
-            _checkDistance = (CheckDistance)base.transform.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
+            _checkDistance = base.transform.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
         }
 
         switch (animationType)
