@@ -30,7 +30,7 @@ public class FreeMove : MonoBehaviour
     private bool _eventRised;
     private float _startTime;
 
-    private Vector3 _tempPosition1 = Vector3.zero;
+    private Vector3 _movedAxisPosition = Vector3.zero;
 
     public bool centerAnimation;
     public bool riseEvent;
@@ -125,10 +125,10 @@ public class FreeMove : MonoBehaviour
     {
         while (_isPlayerNear)
         {
-            _tempPosition1[(int)moveDirection] = _objectMoveType() + _startUpPosition[(int)moveDirection];
-            Vector3 _tempPosition2 = _transform.localPosition;
-            _tempPosition2[(int)moveDirection] = 0;
-            _transform.localPosition = _tempPosition1 + _tempPosition2;
+            _movedAxisPosition[(int)moveDirection] = _objectMoveType() + _startUpPosition[(int)moveDirection];
+            Vector3 _otherAxesPosition = _transform.localPosition;
+            _otherAxesPosition[(int)moveDirection] = 0;
+            _transform.localPosition = _movedAxisPosition + _otherAxesPosition;
             yield return null;
         }
     }
