@@ -487,8 +487,7 @@ public class CameraFollow : MonoBehaviour
 
 	float ProcessTargetZPosition()
 	{
-		float _tZ = _target.position.z;
-		return _tZ;
+		return _target.position.z;
 	}
 
 	void ProcessTargetRotation()

@@ -135,8 +135,7 @@ public class FreeMove : MonoBehaviour
 
     private float MathSin()
     {
-        float value = Mathf.Sin((Time.time * speed) + _timeOffset) * (range / 2) * _reverseAnimationMult;
-        return value;
+        return Mathf.Sin((Time.time * speed) + _timeOffset) * (range / 2) * _reverseAnimationMult;
     }
 
     private float Curve()
