@@ -17,9 +17,9 @@ public class CreditsPanel : MonoBehaviour
 	private void Awake()
 	{
 		_creditsPanel = GetComponent<UIPanel>();
-        // Index 3 is Dismiss Back in EZ GUI's transition order, the transition FadeOutPanel plays,
-        // so parking happens only after the panel leaves.
-        EZTransition t = _creditsPanel.GetTransition(3);
+        // Dismiss Back is the transition FadeOutPanel plays, so parking happens only after the
+        // panel leaves.
+        EZTransition t = _creditsPanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
         t.AddTransitionEndDelegate(TransitionComplete);
 	}
 	
