@@ -14,8 +14,8 @@ public class DetectCollider : MonoBehaviour
 	private Transform _transform;
 	private bool _enableCanWallJump;
 
-	private int _defaultLayerMask;
-	private int _jumpingWallLayerMask;
+	private int _defaultLayer;
+	private int _jumpingWallLayer;
 
 	public static event System.Action<bool> OnEnableMovingPlatform;
 	public static event System.Action<bool> OnEnableInvisibleCollider;
@@ -34,8 +34,8 @@ public class DetectCollider : MonoBehaviour
 		_heelYPos = _backHeel.localPosition.y;
 
 		// Layer
-		_defaultLayerMask = LayerMask.NameToLayer("Default");
-		_jumpingWallLayerMask = LayerMask.NameToLayer("JumpingWall");
+		_defaultLayer = LayerMask.NameToLayer("Default");
+		_jumpingWallLayer = LayerMask.NameToLayer("JumpingWall");
 	}
 
 	private void Start()
@@ -100,7 +100,7 @@ public class DetectCollider : MonoBehaviour
 	public bool CanJumpCheck()
 	{
 		float rayLength = 2.0f;
-		bool canJumpToWall = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
+		bool canJumpToWall = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 
 		return canJumpToWall;
 	}
@@ -109,7 +109,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		float sphereRadiusThreshold = 20.0f;
 
-		if(CheckSphereBasic(_transform.position, sphereRadiusThreshold, _jumpingWallLayerMask))
+		if(CheckSphereBasic(_transform.position, sphereRadiusThreshold, _jumpingWallLayer))
 		{
 			if(!_enableCanWallJump)
 			{
@@ -132,7 +132,7 @@ public class DetectCollider : MonoBehaviour
 		if(_enableCanWallJump)
 		{
 			float rayLength = _playerMotor.controller.radius + 0.1f + 0.1f;
-			hitWall = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayerMask);
+			hitWall = CastRay(_transform.position, _transform.forward, rayLength, "JumpingWall", _jumpingWallLayer);
 		}
 	
 		return hitWall;
@@ -142,7 +142,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 rayCenter = _transform.position - _characterHalfSize;
 			
-		bool grounded = CastRayBasic(rayCenter, Vector3.down, 0.5f, _defaultLayerMask) ? true : false;
+		bool grounded = CastRayBasic(rayCenter, Vector3.down, 0.5f, _defaultLayer) ? true : false;
 
 		return grounded;
 	}
@@ -152,7 +152,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 rayCenter = _transform.position - _characterHalfSize;
 
-		bool grounded = CastRayBasic(rayCenter, Vector3.down, 2.0f, _defaultLayerMask) ? true : false;
+		bool grounded = CastRayBasic(rayCenter, Vector3.down, 2.0f, _defaultLayer) ? true : false;
 		
 		return grounded;
 	}
@@ -161,7 +161,7 @@ public class DetectCollider : MonoBehaviour
 	{
 		Vector3 rayCenter = _transform.position - _characterHalfSize;
 		
-		bool grounded = CastRayBasic(rayCenter, Vector3.down, 0.25f, _defaultLayerMask) ? true : false;
+		bool grounded = CastRayBasic(rayCenter, Vector3.down, 0.25f, _defaultLayer) ? true : false;
 		
 		return grounded;
 	}
@@ -199,7 +199,7 @@ public class DetectCollider : MonoBehaviour
 		{
 			float distance = _playerMotor.doWallJumpThreshold;
 
-			wallJump = CastRay(_transform.position, _transform.forward, distance, "JumpingWall", _jumpingWallLayerMask);
+			wallJump = CastRay(_transform.position, _transform.forward, distance, "JumpingWall", _jumpingWallLayer);
 		}
 
 		return wallJump;
@@ -209,11 +209,11 @@ public class DetectCollider : MonoBehaviour
 	{
 		bool canWallJumpFar = false;
 		float wallJumpCheckDistance = 15.0f;
-		bool checkStraightWall = CastRay(_transform.position, -_transform.forward, wallJumpCheckDistance, "JumpingWall", _jumpingWallLayerMask);
+		bool checkStraightWall = CastRay(_transform.position, -_transform.forward, wallJumpCheckDistance, "JumpingWall", _jumpingWallLayer);
 		
 		Vector3 lookDir = -_transform.forward + _transform.up;
 		lookDir.Normalize();
-		bool checkCornerWall = CastRay(_transform.position, lookDir, wallJumpCheckDistance, "JumpingWall", _jumpingWallLayerMask);
+		bool checkCornerWall = CastRay(_transform.position, lookDir, wallJumpCheckDistance, "JumpingWall", _jumpingWallLayer);
 
 		if((checkCornerWall && !checkStraightWall) || (checkCornerWall && checkStraightWall))
 		{
@@ -238,7 +238,7 @@ public class DetectCollider : MonoBehaviour
 
 		Vector3 rayCenter = _transform.position - _characterHalfSize;
 		
-		canHitDown = CastRayBasic(rayCenter, Vector3.down, 10.0f, _defaultLayerMask);
+		canHitDown = CastRayBasic(rayCenter, Vector3.down, 10.0f, _defaultLayer);
 
 		return canHitDown;
 	}
@@ -264,7 +264,7 @@ public class DetectCollider : MonoBehaviour
 
 	public bool DoPullingUp()
 	{
-		return CastRayBasic(_transform.position, Vector3.right * _playerMotor.rotDirection, 2.0f, _defaultLayerMask);
+		return CastRayBasic(_transform.position, Vector3.right * _playerMotor.rotDirection, 2.0f, _defaultLayer);
 	}
 
 	public bool CheckLeftHandle()
