@@ -96,7 +96,7 @@ public class CameraFollow : MonoBehaviour
 	bool _isSliding;
 
 
-	int _groundFlySwimLayer;
+	int _groundFlySwimLayerMask;
 	float _maxGroundRange = 18f;
 	float _limitToGround = 13f;
 	RaycastHit _hitInfoUpper;
@@ -320,7 +320,7 @@ public class CameraFollow : MonoBehaviour
 
 		int groundFlySwimLayer = LayerMask.NameToLayer("GroundFlySwim");
 
-		_groundFlySwimLayer = 1 << groundFlySwimLayer;
+		_groundFlySwimLayerMask = 1 << groundFlySwimLayer;
 	}
 
 	void OnEnable()
@@ -906,8 +906,8 @@ public class CameraFollow : MonoBehaviour
 	float CameraYPos()
 	{
 		float _yPos = 0f;
-		if (Physics.Raycast(_target.position, Vector3.up, out _hitInfoUpper, 50f, _groundFlySwimLayer) &&
-		    Physics.Raycast(_target.position, Vector3.down, out _hitInfoLower, 50f, _groundFlySwimLayer))
+		if (Physics.Raycast(_target.position, Vector3.up, out _hitInfoUpper, 50f, _groundFlySwimLayerMask) &&
+		    Physics.Raycast(_target.position, Vector3.down, out _hitInfoLower, 50f, _groundFlySwimLayerMask))
 		{
 			_flySwimCenterPoint = (_hitInfoUpper.point.y + _hitInfoLower.point.y) / 2;
 
