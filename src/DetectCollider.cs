@@ -303,8 +303,8 @@ public class DetectCollider : MonoBehaviour
 		int layerChecking = 9;
 		string triggerTag;
 
-		Vector3 rayCenter = Vector3.zero;
-		Vector3 secondRayCenter = Vector3.zero;
+		Vector3 leftRayDirection = Vector3.zero;
+		Vector3 rightRayDirection = Vector3.zero;
 
 		// Small adjustment for raycast position, So the raycast will alway works perfectly.
 		Vector3 adjustmentRightPos = _transform.position + _transform.right;
@@ -318,14 +318,14 @@ public class DetectCollider : MonoBehaviour
 
 		if(isClimbingUp)
 		{
-			rayCenter = leftUpDir;			// VerticalModeLeftTrigger Ray, character's up tilt to left.
-			secondRayCenter = rightUpDir;	// VerticalModeRightTrigger Ray, character's up tilt to right.
+			leftRayDirection = leftUpDir;			// VerticalModeLeftTrigger Ray, character's up tilt to left.
+			rightRayDirection = rightUpDir;	// VerticalModeRightTrigger Ray, character's up tilt to right.
 			triggerTag = "VerticalModeUpTrigger";
 		}
 		else
 		{
-			rayCenter = leftDownDir;		// VerticalModeLeftTrigger Ray, character's down tilt to left.
-			secondRayCenter = rightDownDir;	// VerticalModeRightTrigger Ray character's down tilt to right.
+			leftRayDirection = leftDownDir;		// VerticalModeLeftTrigger Ray, character's down tilt to left.
+			rightRayDirection = rightDownDir;	// VerticalModeRightTrigger Ray character's down tilt to right.
 			triggerTag = "VerticalModeDownTrigger";
 		}
 
@@ -334,11 +334,11 @@ public class DetectCollider : MonoBehaviour
 		{
 			if(tempDirection == Vector3.left)
 			{
-				CheckTrigger = CastRay(adjustmentLeftPos, rayCenter, rayLength, triggerTag, layerChecking);
+				CheckTrigger = CastRay(adjustmentLeftPos, leftRayDirection, rayLength, triggerTag, layerChecking);
 			}
 			else
 			{
-				CheckTrigger = CastRay(adjustmentRightPos, secondRayCenter, rayLength, triggerTag, layerChecking);
+				CheckTrigger = CastRay(adjustmentRightPos, rightRayDirection, rayLength, triggerTag, layerChecking);
 			}
 		}
 		else
