@@ -7,10 +7,10 @@ public class FireFallQuality : MonoBehaviour
         if (SystemInfo.processorCount == 1 && Screen.width < 800)
         {
             var particleSystem = GetComponent<ParticleSystem>();
-            var fps = particleSystem.startSpeed;
+            var startSpeed = particleSystem.startSpeed;
             particleSystem.maxParticles = 10;
             particleSystem.startSize = 6f;
-            particleSystem.startSpeed = fps * 1.2f;
+            particleSystem.startSpeed = startSpeed * 1.2f;
         }
 	}
 }
