@@ -51,12 +51,12 @@ public class FreeRotation : MonoBehaviour
 
         if (base.transform.parent != null && base.transform.parent.FindChild("_CheckDistance"))
         {
-            _checkDistance = base.transform.parent.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>() as CheckDistance;
+            _checkDistance = base.transform.parent.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
             Destroy(base.transform.FindChild("_CheckDistance").gameObject);
         }
         else
         {
-            _checkDistance = (CheckDistance)base.transform.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
+            _checkDistance = base.transform.FindChild("_CheckDistance").gameObject.GetComponent<CheckDistance>();
         }
 
         switch (animationType)
@@ -139,8 +139,7 @@ public class FreeRotation : MonoBehaviour
 
     private float MathSin()
     {
-        float value = Mathf.Sin((Time.time * speed) + _timeOffset) * (range / 2);
-        return value;
+        return Mathf.Sin((Time.time * speed) + _timeOffset) * (range / 2);
     }
 
     private float Curve()
