@@ -33,7 +33,7 @@ public class FreeRotation : MonoBehaviour
     private bool _eventRised;
     private float _startTime;
 
-    private Vector3 _tempRotation1 = Vector3.zero;
+    private Vector3 _axisRotation = Vector3.zero;
 
     public bool centerAnimation;
     public bool riseEvent;
@@ -131,10 +131,10 @@ public class FreeRotation : MonoBehaviour
 
     private void RotateObj()
     {
-        _tempRotation1[(int)rotationDirection] = _objectRotationType() + _startUpRotation[(int)rotationDirection];
-        Vector3 _tempRotation2 = _transform.localEulerAngles;
-        _tempRotation2[(int)rotationDirection] = 0;
-        _transform.localEulerAngles = _tempRotation1 + _tempRotation2;
+        _axisRotation[(int)rotationDirection] = _objectRotationType() + _startUpRotation[(int)rotationDirection];
+        Vector3 _otherAxesRotation = _transform.localEulerAngles;
+        _otherAxesRotation[(int)rotationDirection] = 0;
+        _transform.localEulerAngles = _axisRotation + _otherAxesRotation;
     }
 
     private float MathSin()
