@@ -251,8 +251,7 @@ public class GameManager : UnitySingleton<GameManager> {
 	int GetLevelId(string levelName) {
 		char[] splitChar = {'_'};
 		string[] levelWords = levelName.Split(splitChar);
-		int Id = int.Parse(levelWords[1]);
-		return Id;
+		return int.Parse(levelWords[1]);
 	}
 		
 
