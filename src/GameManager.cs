@@ -23,9 +23,9 @@ public class GameManager : UnitySingleton<GameManager> {
 	public int thisLevelSavedMedallionCount;
 	public int currentTotalPerfectFinish;
 	[SerializeField] int _blueStoneCount;
-	int _tmpblueStoneCount;
+	int _checkPointBlueStoneCount;
 	[SerializeField] int _medallionCount;
-	int _tmpMedallionCount;
+	int _checkPointMedallionCount;
 	bool _levelIsLoading;
 	bool _gameIsEnding;
 	[SerializeField] float _waitTimeBeforeReset = 2f;
@@ -196,8 +196,8 @@ public class GameManager : UnitySingleton<GameManager> {
 
 
 	void ActivateCheckPoint(int gameObjectId) {
-		_tmpblueStoneCount = blueStoneCount;
-		_tmpMedallionCount = medallionCount;
+		_checkPointBlueStoneCount = blueStoneCount;
+		_checkPointMedallionCount = medallionCount;
 		_reachedCheckPoint = true;
 	}
 	
@@ -239,8 +239,8 @@ public class GameManager : UnitySingleton<GameManager> {
 
 
 		_isShowingAdMobInterstitial = false;
-		blueStoneCount = _tmpblueStoneCount;
-		medallionCount = _tmpMedallionCount;
+		blueStoneCount = _checkPointBlueStoneCount;
+		medallionCount = _checkPointMedallionCount;
 		
 		if (!_reachedCheckPoint) {
 			_levelStartTime = Time.time;
