@@ -8,8 +8,8 @@ public class GalleryPanels : MonoBehaviour
 	protected void Awake()
 	{
 		_galleryPanel = GetComponent<UIPanel>();
-		// Index 3 is Dismiss Back, the transition FadeOutPanel plays.
-		EZTransition t = _galleryPanel.GetTransition(3);
+		// Dismiss Back is the transition FadeOutPanel plays.
+		EZTransition t = _galleryPanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
 		t.AddTransitionEndDelegate(TransitionComplete);
 	}
 
