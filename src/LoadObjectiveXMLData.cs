@@ -6,7 +6,7 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 
 	//Load database from XML
 	public static int LoadFromXml(string levelName, string objectiveName){
-		int idConnection = 0;
+		int objectiveValue = 0;
 		XmlDocument xmlDoc = new XmlDocument(); // xmlDoc is the new xml document.
 		xmlDoc.XmlResolver = null;
 		TextAsset textAsset = (TextAsset)Resources.Load("Objectives"); // Load XML file from Resources folder. This is also used for the localisation of the game.
@@ -18,11 +18,11 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 			
 			foreach (XmlNode element in levelcontent){
 				if(element.Name == objectiveName){
-					idConnection = int.Parse(element.InnerText); // this is the text.
+					objectiveValue = int.Parse(element.InnerText); // this is the text.
 				}
 			}
 		}
-		return idConnection;
+		return objectiveValue;
 	}
 	  
 	//Load database from XML
@@ -74,13 +74,11 @@ public class LoadObjectiveXMLData : MonoBehaviour {
 	}
 
 	public static string ImageLinks(string contentName, string imageRatio){
-		string contentLink = ButtonName("BasicTexts", contentName, imageRatio);
-		return contentLink;
+		return ButtonName("BasicTexts", contentName, imageRatio);
 	}
 	
 	public static string UrlName(string contentName){
-		string urlLink = ButtonName("BasicTexts", contentName, "url");
-		return urlLink;
+		return ButtonName("BasicTexts", contentName, "url");
 	}
 
 }
