@@ -146,11 +146,11 @@ public class PathGenerator : MonoBehaviour
             Vector3 curvePosition;
             float t;
 
-            float divs = 1f / (float)numberOfPoints;
+            float divs = 1f / numberOfPoints;
 
             if (i == controlPoints.Length - 2 && numberOfPoints > 1)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
             {
-                divs = 1f / (float)(numberOfPoints - 1f);
+                divs = 1f / (numberOfPoints - 1f);
             }
 
             for (int j = 0; j < numberOfPoints; j++)
@@ -206,11 +206,11 @@ public class PathGenerator : MonoBehaviour
             Vector3 curvePosition;
             float t;
 
-            float divs = 1f / (float)numberOfPoints;
+            float divs = 1f / numberOfPoints;
 
             if (i == controlPoints.Length - 2 && numberOfPoints > 1)    // If at the last waypoint, make last divided value (the moving point) match to the last waypoint.
             {
-                divs = 1f / (float)(numberOfPoints - 1f);
+                divs = 1f / (numberOfPoints - 1f);
             }
 
             for (int j = 0; j < numberOfPoints; j++)
