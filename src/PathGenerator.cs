@@ -243,7 +243,6 @@ public class PathGenerator : MonoBehaviour
         Vector3 positionStart = controlPoints[0].position;
         Vector3 positionEnd = controlPoints[controlPoints.Length - 1].position;
 
-        float baseDis = Vector3.Distance(positionStart, positionEnd);
-        return baseDis;
+        return Vector3.Distance(positionStart, positionEnd);
     }
 }

@@ -203,8 +203,7 @@ public class PlayerInput : MonoBehaviour
 
 	public static bool Reverse()
 	{
-		var reverse = false;
-		return reverse;
+		return false;
 	}
 
 	public static bool RollButtonDown()
