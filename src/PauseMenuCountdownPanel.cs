@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class PauseMenuCountdownPanel : MonoBehaviour 
 {
-	private UIPanel _levelNamePanel;
+	private UIPanel _panel;
 	
 	//The current off-screen position
 	private Vector3 _safePoint = new Vector3(0, 230, 0);
@@ -11,16 +11,16 @@ public class PauseMenuCountdownPanel : MonoBehaviour
 	
 	private void Awake()
 	{
-		_levelNamePanel = GetComponent<UIPanel>();
+		_panel = GetComponent<UIPanel>();
 		
-		EZTransition _trans = _levelNamePanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
+		EZTransition _trans = _panel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
         _trans.AddTransitionEndDelegate(this.TransitionComplete);
 	}
 	
 	
 	private void Start()
 	{
-		_levelNamePanel.transform.position = _safePoint;
+		_panel.transform.position = _safePoint;
 	}
 	
 	
@@ -40,7 +40,7 @@ public class PauseMenuCountdownPanel : MonoBehaviour
 	
 	private void TransitionComplete(EZTransition _trans)
 	{
-		_levelNamePanel.transform.position = _safePoint;	
+		_panel.transform.position = _safePoint;	
 	}	
 	
 	
@@ -48,7 +48,7 @@ public class PauseMenuCountdownPanel : MonoBehaviour
 	{
 		if(!pause)
 		{
-			_levelNamePanel.StartTransition("Bring In Forward");
+			_panel.StartTransition("Bring In Forward");
 		}
 		UIManager.instance.blockInput = false;		
 	}
@@ -56,7 +56,7 @@ public class PauseMenuCountdownPanel : MonoBehaviour
 	
 	private void DismissPanel()
 	{
-		_levelNamePanel.StartTransition("Dismiss Back");
+		_panel.StartTransition("Dismiss Back");
 		UIManager.instance.blockInput = false;		
 	}
 }
