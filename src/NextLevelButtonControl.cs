@@ -8,12 +8,12 @@ public class NextLevelButtonControl : MonoBehaviour
 	private void Start()
 	{
 		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
-		obj.AddInputDelegate(this.PauseButtonDelegate);		
+		obj.AddInputDelegate(this.NextLevelButtonDelegate);		
 	}
 	
 	
 	
-	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	private void NextLevelButtonDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && !UnitySingleton<GameManager>.Instance.hasSelectedMenuAction)
 		{			
