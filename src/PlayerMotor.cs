@@ -557,7 +557,7 @@ public class PlayerMotor : MonoBehaviour
 
     void ProcessDeadMotion()
     {
-        deadVector = Vector3.right * (float)rotDirection;
+        deadVector = Vector3.right * rotDirection;
         if (deadVector.magnitude > 1)
         {
             deadVector.Normalize();
@@ -565,7 +565,7 @@ public class PlayerMotor : MonoBehaviour
 
         deadVector *= speed;
         deadVector = new Vector3(deadVector.x, vSpeed, deadVector.z);
-        _transform.rotation = Quaternion.LookRotation(Vector3.right * (float)rotDirection);
+        _transform.rotation = Quaternion.LookRotation(Vector3.right * rotDirection);
         controller.Move(deadVector * Time.deltaTime);
     }
 
@@ -949,7 +949,7 @@ public class PlayerMotor : MonoBehaviour
 
         pullUpVector *= speed;
         pullUpVector = new Vector3(pullUpVector.x, vSpeed, pullUpVector.z);
-        _transform.rotation = Quaternion.LookRotation(Vector3.right * (float)_rotationDirection);
+        _transform.rotation = Quaternion.LookRotation(Vector3.right * _rotationDirection);
         Debug.DrawRay(_transform.position, pullUpVector * 5f);
         controller.Move(pullUpVector * Time.deltaTime);
     }
@@ -1151,7 +1151,7 @@ public class PlayerMotor : MonoBehaviour
         _yPos = 0;
         _hasReachedToEnd = false;
         vSpeed = Mathf.Sqrt(2 * _jumpFromRopeVSpeed * _gravity);
-        _jumpFromRopeHSpeed = controller.velocity.x / 2 * (float)_rotationDirection;
+        _jumpFromRopeHSpeed = controller.velocity.x / 2 * _rotationDirection;
     }
 
     void HorizontalMode(bool reverseDirection)
