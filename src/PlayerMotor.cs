@@ -1268,21 +1268,21 @@ public class PlayerMotor : MonoBehaviour
             }
 
             #region SMOOTH_ROTATION
-            Vector3 n = newRotation.eulerAngles;
-            float a;
+            Vector3 newEulerAngles = newRotation.eulerAngles;
+            float xAngle;
             if (_prevRotationDirection == _rotationDirection)
             {
-                a = Mathf.SmoothDampAngle(_transform.eulerAngles.x, n.x, ref _xRotationRefVelocity, 0.1f);
+                xAngle = Mathf.SmoothDampAngle(_transform.eulerAngles.x, newEulerAngles.x, ref _xRotationRefVelocity, 0.1f);
             }
             else
             {
                 _prevRotationDirection *= -1;
-                a = n.x;
+                xAngle = newEulerAngles.x;
             }
             #endregion
             if (Time.timeScale > 0f)
             {
-                _transform.rotation = Quaternion.Euler(a, n.y, 0f);
+                _transform.rotation = Quaternion.Euler(xAngle, newEulerAngles.y, 0f);
             }
         }
         else if (_ropeTransform != null)
