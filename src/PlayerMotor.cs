@@ -1068,7 +1068,7 @@ public class PlayerMotor : MonoBehaviour
     void EndOfLevel()
     {
         _endOfLevel = true;
-        speed = 16f;
+        speed = _runSpeed;
     }
 
     void ChangeWindSpeed(bool enable, float windSpeed)
