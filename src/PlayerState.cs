@@ -521,13 +521,13 @@ public class PlayerState : MonoBehaviour
     }     
   }
 
-  private void ZPadJumpEnd(Vector3 x)
+  private void ZPadJumpEnd(Vector3 targetPosition)
   {
     mode = CharacterMode.Horizontal;
     state = CharacterState.Falling;
   }
 
-  private void ZPadJumpStart(float x, float y, bool z)
+  private void ZPadJumpStart(float zJumpVSpeed, float zJumpSpeed, bool reverse)
   {
     mode = PlayerState.CharacterMode.ZJumping;
     state = CharacterState.ZJumping;
