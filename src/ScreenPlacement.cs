@@ -8,8 +8,7 @@ public class ScreenPlacement : MonoBehaviour
     {
         get
         {
-            Camera guiCam = GameObject.FindGameObjectWithTag("GuiCamera").camera;
-            return guiCam;
+            return GameObject.FindGameObjectWithTag("GuiCamera").camera;
         }
     }
 
@@ -28,8 +27,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width / 2, Screen.height / 2, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -39,8 +37,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width / 2, 0, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -49,8 +46,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width / 2, Screen.height, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -59,8 +55,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(0, Screen.height / 2, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -69,8 +64,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width, Screen.height / 2, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -79,8 +73,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(0, 0, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -89,8 +82,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width, 0, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -99,8 +91,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(0, Screen.height, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 
@@ -109,8 +100,7 @@ public class ScreenPlacement : MonoBehaviour
         get
         {
             Vector3 screenPosition = new Vector3(Screen.width, Screen.height, zDepth);
-            Vector3 worldPoint = guiCamera.ScreenToWorldPoint(screenPosition);
-            return worldPoint;
+            return guiCamera.ScreenToWorldPoint(screenPosition);
         }
     }
 }
