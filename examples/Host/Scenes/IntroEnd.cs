@@ -40,7 +40,7 @@ public static partial class Scenes
 		Kit.Obj("IntroAudio", null, typeof(IntroAudioManager)).GetComponent<IntroAudioManager>()._introClip = new AudioClip { name = "Intro" };
 		GameObject gui = Kit.Obj("GUI", null);
 		Type[] panels = { typeof(IntroPanel_1), typeof(IntroPanel_2), typeof(IntroPanel_3), typeof(IntroPanel_4) };
-		for (int i = 0; i < 4; i++) Kit.Panel("IntroPanel_" + (i + 1), gui, panels[i]);
+		for (int i = 0; i < panels.Length; i++) Kit.Panel("IntroPanel_" + (i + 1), gui, panels[i]);
 		GameObject virtualButtons = Kit.Obj("VirtualButtons", gui, typeof(IntroVirtualButtonOnOff));
 		Kit.Button("SkipButton", virtualButtons, typeof(BoxCollider), typeof(SkipButtonControl));
 	}
