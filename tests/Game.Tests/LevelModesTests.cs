@@ -11,10 +11,10 @@ using St = PlayerState.CharacterState;
 
 public class LevelModesTests : GameTest
 {
-	static GameObject P { get { return GameObject.FindGameObjectWithTag("Player"); } }
-	static PlayerState State { get { return P.GetComponent<PlayerState>(); } }
-	static PlayerMotor Motor { get { return P.GetComponent<PlayerMotor>(); } }
-	static Vector3 Pos { get { return P.transform.position; } }
+	static GameObject Player { get { return GameObject.FindGameObjectWithTag("Player"); } }
+	static PlayerState State { get { return Player.GetComponent<PlayerState>(); } }
+	static PlayerMotor Motor { get { return Player.GetComponent<PlayerMotor>(); } }
+	static Vector3 Pos { get { return Player.transform.position; } }
 	static Transform Cam { get { return GameObject.Find("CameraFollow").transform; } }
 	static Transform T(string path) { return GameObject.Find(path).transform; }
 	static bool Until(Func<bool> done, float seconds = 6f) { return Engine.RunUntil(done, seconds); }

@@ -365,11 +365,11 @@ public class ServicesTests : GameTest
 	public void J39_DebugOverlaysAndGizmos()
 	{
 		Level(5);
-		GameObject[] o = new[] { typeof(DebugText), typeof(ShowFPS), typeof(ShowTime), typeof(ShowBlueStoneCount) }.Select(t => Kit.Obj(t.Name, null, typeof(GUIText), t)).ToArray();
+		GameObject[] overlays = new[] { typeof(DebugText), typeof(ShowFPS), typeof(ShowTime), typeof(ShowBlueStoneCount) }.Select(t => Kit.Obj(t.Name, null, typeof(GUIText), t)).ToArray();
 		Kit.Obj("IAPManager", null, typeof(IAPManager));
 		GameManager.Instance.blueStoneCount = 4;
 		Engine.Run(3.5f);
-		Assert.Equal(new[] { "No Item to Querry!", "60", "00:03", "4" }, o.Select(g => g.GetComponent<GUIText>().text));
+		Assert.Equal(new[] { "No Item to Querry!", "60", "00:03", "4" }, overlays.Select(g => g.GetComponent<GUIText>().text));
 		Gizmos.Drawn.Clear();
 		Kit.Obj("Waypoint", null, typeof(Waypoint));
 		Engine.Step();
