@@ -101,7 +101,7 @@ public class BlueStoneGenerator : MonoBehaviour
                     Gizmos.color = new Color(.4f, .5f, .8f, 1);
 
                     // The Point layout only ever uses the first three children.
-                    for (int i = DefaultValues.ZERO; i < 3; i++)
+                    for (int i = DefaultValues.ZERO; i < DefaultValues.THREE; i++)
                     {
                         Gizmos.DrawSphere(_sortedTransform[i].position, .3f);
                     }
@@ -293,7 +293,7 @@ public class BlueStoneGenerator : MonoBehaviour
         GameObject blueStoneClone;
 
         // The Point layout always spawns exactly three stones, and they never hover.
-        for (int i = DefaultValues.ZERO; i < 3; i++)
+        for (int i = DefaultValues.ZERO; i < DefaultValues.THREE; i++)
         {
             blueStoneClone = Instantiate(blueStone, _sortedTransform[i].position, Quaternion.identity) as GameObject;
             EditClonedBlueStone(blueStoneClone, false);
