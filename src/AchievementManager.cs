@@ -50,7 +50,7 @@ public class Achievement
 		get {
 			int percent = 0;
 			if (type == AchievementType.Percentage) {
-				percent = Mathf.FloorToInt((float)count / (float)threshold * 100f);
+				percent = Mathf.FloorToInt((float)count / threshold * 100f);
 				percent = Mathf.Clamp(percent,0,100);
 			} 
 			return percent;
