@@ -153,9 +153,9 @@ public class AchievementManager : MonoBehaviour {
 	}
 
 	void Start () {
-		foreach (Achievement a in _achievementList) {
-			if ( a.hasComplete && !a.hasReported){
-				ReportAchievment(a , 100);
+		foreach (Achievement achievement in _achievementList) {
+			if ( achievement.hasComplete && !achievement.hasReported){
+				ReportAchievment(achievement , 100);
 			}
 		}
 
