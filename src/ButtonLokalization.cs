@@ -27,21 +27,13 @@ public class ButtonLokalization : MonoBehaviour
 
         if(addlevelId)
         {
-            string t1 = _tur + " " + GameManager.Instance.levelId.ToString();
-            string t2 = _eng + " " + GameManager.Instance.levelId.ToString();
-            string t3 = _ger + " " + GameManager.Instance.levelId.ToString();
-            string t4 = _fre + " " + GameManager.Instance.levelId.ToString();
-            string t5 = _spa + " " + GameManager.Instance.levelId.ToString();
-            string t6 = _ita + " " + GameManager.Instance.levelId.ToString();
-            string t7 = _bra + " " + GameManager.Instance.levelId.ToString();         
-
-            _tur = t1;
-            _eng = t2;
-            _ger = t3;
-            _fre = t4;
-            _spa = t5;
-            _ita = t6;
-            _bra = t7;
+            _tur = _tur + " " + GameManager.Instance.levelId.ToString();
+            _eng = _eng + " " + GameManager.Instance.levelId.ToString();
+            _ger = _ger + " " + GameManager.Instance.levelId.ToString();
+            _fre = _fre + " " + GameManager.Instance.levelId.ToString();
+            _spa = _spa + " " + GameManager.Instance.levelId.ToString();
+            _ita = _ita + " " + GameManager.Instance.levelId.ToString();
+            _bra = _bra + " " + GameManager.Instance.levelId.ToString();
         }
 
         _spriteText = GetComponent<SpriteText>();
