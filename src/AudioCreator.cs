@@ -35,8 +35,8 @@ public class AudioCreator : MonoBehaviour {
 			_music = null;
 		}
 
-		GameObject go1 = Instantiate( _music ) as GameObject;
-		GameObject go2 = Instantiate( sfx ) as GameObject;
+		GameObject musicClone = Instantiate( _music ) as GameObject;
+		GameObject sfxClone = Instantiate( sfx ) as GameObject;
 
 		GameObject parent = GameObject.Find("AUDIO"); // Add a parent game object for all audio clips.
 		if(parent == null)
@@ -44,8 +44,8 @@ public class AudioCreator : MonoBehaviour {
 			parent = new GameObject("AUDIO");
 		}
 
-		go1.transform.parent = parent.transform;
-		go2.transform.parent = parent.transform;
+		musicClone.transform.parent = parent.transform;
+		sfxClone.transform.parent = parent.transform;
 		transform.parent = parent.transform;
 	}
 	#endregion
