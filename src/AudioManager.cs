@@ -446,9 +446,8 @@ public class AudioManager : UnitySingleton<AudioManager> {
 	private Transform AudioTransform(SoundType type) {
 		Transform musicTransform = GameObject.FindGameObjectWithTag("MusicTransform").transform; 
 		Transform sfxTransform   = GameObject.FindGameObjectWithTag("SFXTransform").transform;
-		Transform returnValue    = (type == SoundType.Music || type == SoundType.MusicOver || type == SoundType.MusicSFX) ? musicTransform : sfxTransform;
 		
-		return returnValue;
+		return (type == SoundType.Music || type == SoundType.MusicOver || type == SoundType.MusicSFX) ? musicTransform : sfxTransform;
 	}
 
 	#region Sound Settings
