@@ -174,7 +174,7 @@ public class AudioManager : UnitySingleton<AudioManager> {
 		GameObject go = null;
 		AudioSource source;
 		Transform emitter = null;
-		float v = 0.0f;
+		float sourceVolume = 0.0f;
 		
 		emitter = AudioTransform(type);
 
@@ -184,20 +184,20 @@ public class AudioManager : UnitySingleton<AudioManager> {
 			if (_activeMusic == null) {
 				go = new GameObject("Audio:  MainTheme");
 				source = go.AddComponent<AudioSource>();
-				v = volume * _musicMultiplier;
+				sourceVolume = volume * _musicMultiplier;
 			} else {
 				source = _activeMusic;
-				v = volume * _musicMultiplier;
+				sourceVolume = volume * _musicMultiplier;
 			}
 			break;
 		case SoundType.MusicOver:
 			if (_activeMusicOver == null) {
 				go = new GameObject("Audio:  MusicOver");
 				source = go.AddComponent<AudioSource>();
-				v = volume * _musicOverMultiplier;
+				sourceVolume = volume * _musicOverMultiplier;
 			} else {
 				source = _activeMusicOver;
-				v = volume * _musicOverMultiplier;
+				sourceVolume = volume * _musicOverMultiplier;
 			}
 			source.loop = true;
 			break;
@@ -205,17 +205,17 @@ public class AudioManager : UnitySingleton<AudioManager> {
 			if (_activeMusicSFX==null) {
 				go = new GameObject("Audio:  MusicSFX");
 				source = go.AddComponent<AudioSource>();
-				v = volume * _musicOverMultiplier;
+				sourceVolume = volume * _musicOverMultiplier;
 			} else {
 				source = _activeMusicSFX;
-				v = volume * _musicOverMultiplier;
+				sourceVolume = volume * _musicOverMultiplier;
 			}
 			source.loop = false;
 			break;
 		default:
 			go = new GameObject("SFX:  "+ clip.name);
 			source = go.AddComponent<AudioSource>();
-			v = volume;
+			sourceVolume = volume;
 			break;
 		}
 
@@ -225,7 +225,7 @@ public class AudioManager : UnitySingleton<AudioManager> {
 		}
 
 		source.pitch = pitchRate;
-		SetSource(ref source, clip, v);
+		SetSource(ref source, clip, sourceVolume);
 		// Play only when enabled; non-looping sources are destroyed once the clip has ended.
 		if (enable) 
 		{
