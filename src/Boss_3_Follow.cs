@@ -61,13 +61,13 @@ public class Boss_3_Follow : MonoBehaviour {
 	void Update () {
 		if (!_overrideSpeed) {
 			if (_playerMotor.speed > 0) {
-				Vector3 _playerDistance = new Vector3(_transform.position.x, 0, 0);
-				Vector3 _bossDistance = new Vector3(_player.position.x, 0, 0);
-				if (Vector3.Distance(_playerDistance, _bossDistance) >= _distanceThreshold) {
+				Vector3 _bossXPosition = new Vector3(_transform.position.x, 0, 0);
+				Vector3 _playerXPosition = new Vector3(_player.position.x, 0, 0);
+				if (Vector3.Distance(_bossXPosition, _playerXPosition) >= _distanceThreshold) {
 					_tmpSpeed = 0f;
 					_tmpMult = 10f;
 				}
-				else if (Vector3.Distance(_playerDistance, _bossDistance) >= _maxDistanceThreshold + 5) {
+				else if (Vector3.Distance(_bossXPosition, _playerXPosition) >= _maxDistanceThreshold + 5) {
 					_tmpSpeed = _playerMotor.speed - 5f;
 					_tmpMult = 10f;
 				}
