@@ -221,7 +221,7 @@ public class SwingingRope : MonoBehaviour {
 	void EvaluateCurve(){
 		float[] ropeComMult = new float[_arrayLength];
 		for(int i = 0; i < _arrayLength; i++){
-			ropeComMult[i] = ropeSmoothing.Evaluate((float)i / (float)_arrayLength) * (smoothingMult / ropeLength);
+			ropeComMult[i] = ropeSmoothing.Evaluate((float)i / _arrayLength) * (smoothingMult / ropeLength);
 			_baseRopeComponentMult[i] = swingAngle / swingSpeed * ropeComMult[i] * smoothing / ropeResolution;
 
 		}
@@ -420,7 +420,7 @@ public class SwingingRope : MonoBehaviour {
 			_hitThePlayer = false;
 
 			for (int i = collisionStartAt; i < _arrayLength - (1 + colliderForEveryN); i += colliderForEveryN) {
-				((Collider)_boxColliderTransform [i].GetComponent<BoxCollider> ()).enabled = false;
+				_boxColliderTransform [i].GetComponent<BoxCollider> ().enabled = false;
 			}
 			
 			StartCoroutine(EditRelaxMultiplier());
@@ -440,7 +440,7 @@ public class SwingingRope : MonoBehaviour {
 
 	#region Debug Gizmos
 	void ShowLength () {
-		Vector3 dis = -transform.up * (float)(ropeLength);
+		Vector3 dis = -transform.up * ropeLength;
 		Gizmos.color = Color.red;
 		Gizmos.DrawWireSphere (transform.position, ropeRadius);
 		Gizmos.color = Color.white;
