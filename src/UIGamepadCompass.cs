@@ -44,7 +44,7 @@ public class UIGamepadCompass : MonoBehaviour
 		if (scrollList != null) 
 		{
 			UIGamepadManager.UIGamepadInfo info = UIGamepadManager.instance.GetUIGamepadInfo(gameObject);
-			IUIListObject nextItem = scrollList.GetItem(((UIListItem)info.lastHoveredListButton).Index + dir);
+			IUIListObject nextItem = scrollList.GetItem(info.lastHoveredListButton.Index + dir);
 			if (nextItem != null) 
 			{
 				return nextItem.gameObject;
