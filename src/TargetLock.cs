@@ -1,6 +1,6 @@
 /*
  * Hides a target mesh until MoveAlongPath signals the end of its path. It then shows the mesh,
- * enables the collider, plays a sound at a random volume and starts the spin and scale-bounce
+ * enables the collider, plays a sound at a random pitch and starts the spin and scale-bounce
  * coroutines. GameManager's character reset hides it again, disables the collider and restores the
  * starting rotation. Awake captures the rotation and scale that Reset and BoingEffect work from.
  */
@@ -70,10 +70,10 @@ public class TargetLock : MonoBehaviour
 
 		MeshRendererActivator(true);
 	
-		// The volume is drawn between 0.85 and 1.0 on each arrival, so repeated blasts vary
+		// The pitch is drawn between 0.85 and 1.0 on each arrival, so repeated blasts vary
 		// slightly.
-		float _blastVolume 	= Random.Range(0.85f, 1.0f);
-		AudioManager.Instance.PlaySFX(sfx, SoundType.SFX, 1.0f, _blastVolume, true);
+		float _blastPitch 	= Random.Range(0.85f, 1.0f);
+		AudioManager.Instance.PlaySFX(sfx, SoundType.SFX, 1.0f, _blastPitch, true);
 
 		StartCoroutine("Turn");
 		StartCoroutine("BoingEffect");
