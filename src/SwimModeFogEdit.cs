@@ -37,8 +37,8 @@ public class SwimModeFogEdit : MonoBehaviour {
 		RenderSettings.fogColor = new Color(_fogColor.x, _fogColor.y, _fogColor.z);
 	}
 
-	void Swim (bool canFly) {
-		if (canFly) {
+	void Swim (bool canSwim) {
+		if (canSwim) {
 			StopAllCoroutines ();
 			StartCoroutine (FogTransition (_overrideStart, _overrideEnd, _overrideColor));
 		} else {
