@@ -6,15 +6,15 @@ public class World_Selection_PanelControl : MonoBehaviour
 	
 	public float _delayTime;
 	
-	private UIPanel _world_1_Panel;
+	private UIPanel _panel;
 	
 	private Vector3 _safePosition = new Vector3(0, 170, 0);
 	
 	private void Awake()
 	{
-		_world_1_Panel = GetComponent<UIPanel>();
+		_panel = GetComponent<UIPanel>();
 		
-		EZTransition _trans = _world_1_Panel.GetTransition(UIPanelManager.SHOW_MODE.BringInBack);
+		EZTransition _trans = _panel.GetTransition(UIPanelManager.SHOW_MODE.BringInBack);
         _trans.AddTransitionEndDelegate(this.TransitionComplete);
 	}
 	
@@ -64,14 +64,14 @@ public class World_Selection_PanelControl : MonoBehaviour
 	
 	private void FadeOutPanel()
 	{
-		_world_1_Panel.StartTransition("Bring In Back");
+		_panel.StartTransition("Bring In Back");
 	}
 	
 	
 	
 	private void TransitionComplete(EZTransition _trans)
 	{
-		_world_1_Panel.transform.position = _safePosition;	
+		_panel.transform.position = _safePosition;	
 	}	
 
 	
@@ -81,7 +81,7 @@ public class World_Selection_PanelControl : MonoBehaviour
 
 		  if(UnitySingleton<MainMenuGuiManager>.Instance.menuState == MainMenuGuiManager.MenuState.WorldSelection)
 		  {	
-		   _world_1_Panel.StartTransition("Bring In Forward");
+		   _panel.StartTransition("Bring In Forward");
 		  }
 	}
 	
@@ -91,7 +91,7 @@ public class World_Selection_PanelControl : MonoBehaviour
 
 		 if(UnitySingleton<MainMenuGuiManager>.Instance.menuState == MainMenuGuiManager.MenuState.WorldSelection)
 		  {		
-		   _world_1_Panel.StartTransition("Dismiss Back");
+		   _panel.StartTransition("Dismiss Back");
 		  }
 	}
 	
