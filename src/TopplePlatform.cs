@@ -31,9 +31,8 @@ public class TopplePlatform : MonoBehaviour
 	private void Awake()
 	{
 		// Set Transform
-		Transform tempPlatform = transform.parent.GetComponentInChildren<GroundColliderState>().transform;
-		_platformTransform = tempPlatform;
-		_meshTransform = tempPlatform.FindChild("_Mesh");
+		_platformTransform = transform.parent.GetComponentInChildren<GroundColliderState>().transform;
+		_meshTransform = _platformTransform.FindChild("_Mesh");
 
 		// Get Component
 		_topplePlatformTrigger = gameObject.GetComponentInChildren<TopplePlatformTrigger>();
