@@ -29,10 +29,8 @@ public class TextureScroll : MonoBehaviour {
 	
 	IEnumerator Scroll(){
 		Vector2 _currentOffset = _mat.mainTextureOffset;
-		float _tmpOffset = 0;
 		while (_isVisible) {
-			_tmpOffset = Time.time * scrollSpeed;
-			_mat.mainTextureOffset = new Vector2(_tmpOffset, _currentOffset.y);
+			_mat.mainTextureOffset = new Vector2(Time.time * scrollSpeed, _currentOffset.y);
 			yield return null;
 		}
 	}
