@@ -48,7 +48,7 @@ public class WorldButtonCreator : MonoBehaviour
         GameObject button = null;
 
         string name = "World_" + (id).ToString();
-        GameObject w;
+        GameObject buttonPrefab;
 
         if(id == 1)
         {
@@ -60,9 +60,9 @@ public class WorldButtonCreator : MonoBehaviour
         }
         else if(id == 2)
         {
-            w = IsUnlock(id) == true ? world_2_Unlocked : world_2_Locked;
+            buttonPrefab = IsUnlock(id) == true ? world_2_Unlocked : world_2_Locked;
 
-            button = Instantiate(w) as GameObject;
+            button = Instantiate(buttonPrefab) as GameObject;
 
             button.transform.parent = _world_2_Panel;
             button.transform.position = Vector3.zero;
@@ -71,9 +71,9 @@ public class WorldButtonCreator : MonoBehaviour
 
         if(id == 3)
         {
-            w = IsUnlock(id) == true ? world_3_Unlocked : world_3_Locked;
+            buttonPrefab = IsUnlock(id) == true ? world_3_Unlocked : world_3_Locked;
 
-            button = Instantiate(w) as GameObject;
+            button = Instantiate(buttonPrefab) as GameObject;
 
             button.transform.parent = _world_3_Panel;
             button.transform.position = Vector3.zero;
@@ -82,9 +82,9 @@ public class WorldButtonCreator : MonoBehaviour
 
         if(id == 4)
         {
-            w = IsUnlock(id) == true ? world_4_Unlocked : world_4_Locked;
+            buttonPrefab = IsUnlock(id) == true ? world_4_Unlocked : world_4_Locked;
 
-            button = Instantiate(w) as GameObject;
+            button = Instantiate(buttonPrefab) as GameObject;
 
             button.transform.parent = _world_4_Panel;
             button.transform.position = Vector3.zero;
