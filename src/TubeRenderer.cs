@@ -13,16 +13,16 @@ public class TubeRenderer: MonoBehaviour {
 	
 	void Start(){
 		MeshFilter filter = gameObject.AddComponent<MeshFilter>();
-		MeshRenderer m = gameObject.AddComponent<MeshRenderer>();
+		MeshRenderer meshRenderer = gameObject.AddComponent<MeshRenderer>();
 		_mesh = new Mesh();
-		m.material = material;
+		meshRenderer.material = material;
 		filter.mesh = _mesh;
 
 		if (useLightProbes) {
-			m.useLightProbes = true;
+			meshRenderer.useLightProbes = true;
 
 			if(anchorOverride != null){
-				m.lightProbeAnchor = anchorOverride;
+				meshRenderer.lightProbeAnchor = anchorOverride;
 			}
 		}
 	}
