@@ -9,10 +9,10 @@ public class BackButtonControl : MonoBehaviour
     private void Start()
     {
         IUIObject iuiObject = GetComponent(typeof(IUIObject)) as IUIObject;
-        iuiObject.AddInputDelegate(PlayButtonDelegate);
+        iuiObject.AddInputDelegate(BackButtonDelegate);
     }
 
-    private void PlayButtonDelegate(ref POINTER_INFO ptr)
+    private void BackButtonDelegate(ref POINTER_INFO ptr)
     {
         // Only taps count; presses, drags and releases are ignored.
         if (ptr.evt != POINTER_INFO.INPUT_EVENT.TAP) return;

@@ -8,10 +8,10 @@ public class CreditsButtonControl : MonoBehaviour
 		private void Start ()
 		{
 				IUIObject btn = (IUIObject)GetComponent (typeof(IUIObject));
-				btn.AddInputDelegate (PlayButtonDelegate);
+				btn.AddInputDelegate (CreditsButtonDelegate);
 		}
 
-		private void PlayButtonDelegate (ref POINTER_INFO ptr)
+		private void CreditsButtonDelegate (ref POINTER_INFO ptr)
 		{
 				if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && 
 			UnitySingleton<MainMenuGuiManager>.Instance.menuState == MainMenuGuiManager.MenuState.Options) {

@@ -59,10 +59,10 @@ public class LanguageControl : MonoBehaviour
 		private void Start ()
 		{
 				IUIObject btn = (IUIObject)GetComponent (typeof(IUIObject));
-				btn.AddInputDelegate (MusicButtonDelegate);
+				btn.AddInputDelegate (LanguageButtonDelegate);
 		}
 
-		private void MusicButtonDelegate (ref POINTER_INFO ptr)
+		private void LanguageButtonDelegate (ref POINTER_INFO ptr)
 		{
 				if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && 
 						UnitySingleton<MainMenuGuiManager>.Instance.menuState == MainMenuGuiManager.MenuState.Options) {

@@ -13,12 +13,12 @@ public class MainMenuButtonControl : MonoBehaviour
 	private void Start()
 	{
 		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
-		obj.AddInputDelegate(this.PauseButtonDelegate);		
+		obj.AddInputDelegate(this.MainMenuButtonDelegate);		
 	}
 	
 	
 	
-	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	private void MainMenuButtonDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP  && !UnitySingleton<GameManager>.Instance.hasSelectedMenuAction)
 		{

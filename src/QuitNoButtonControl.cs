@@ -8,10 +8,10 @@ public class QuitNoButtonControl : MonoBehaviour
 		private void Start ()
 		{
 				IUIObject btn = (IUIObject)GetComponent (typeof(IUIObject));
-				btn.AddInputDelegate (OptionsButtonDelegate);
+				btn.AddInputDelegate (QuitNoButtonDelegate);
 		}
 
-		private void OptionsButtonDelegate (ref POINTER_INFO ptr)
+		private void QuitNoButtonDelegate (ref POINTER_INFO ptr)
 		{
 				if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && 
 			UnitySingleton<MainMenuGuiManager>.Instance.menuState == MainMenuGuiManager.MenuState.QuitGame) {

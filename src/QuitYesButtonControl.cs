@@ -7,10 +7,10 @@ public class QuitYesButtonControl : MonoBehaviour
     void Start()
     {
 		IUIObject mytarget = (IUIObject)GetComponent(typeof(IUIObject));
-		mytarget.AddInputDelegate(OptionsButtonDelegate);
+		mytarget.AddInputDelegate(QuitYesButtonDelegate);
 	}
 
-    void OptionsButtonDelegate(ref POINTER_INFO ptr)
+    void QuitYesButtonDelegate(ref POINTER_INFO ptr)
     {
         if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.QuitGame)
         {

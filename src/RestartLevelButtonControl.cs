@@ -10,12 +10,12 @@ public class RestartLevelButtonControl : MonoBehaviour
 	private void Start()
 	{
 		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
-		obj.AddInputDelegate(this.PauseButtonDelegate);		
+		obj.AddInputDelegate(this.RestartLevelButtonDelegate);		
 	}
 	
 	
 	
-	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	private void RestartLevelButtonDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && !UnitySingleton<GameManager>.Instance.hasSelectedMenuAction)
 		{			

@@ -12,12 +12,12 @@ public class ResumeButtonControl : MonoBehaviour
 	private void Start()
 	{
 		IUIObject obj = (IUIObject) GetComponent(typeof(IUIObject));
-		obj.AddInputDelegate(this.PauseButtonDelegate);	
+		obj.AddInputDelegate(this.ResumeButtonDelegate);	
 	}
 	
 	
 	
-	private void PauseButtonDelegate(ref POINTER_INFO ptr)
+	private void ResumeButtonDelegate(ref POINTER_INFO ptr)
 	{
 		if (ptr.evt == POINTER_INFO.INPUT_EVENT.TAP && UnitySingleton<GuiManager>.Instance.paused)
 		{

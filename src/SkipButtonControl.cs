@@ -30,10 +30,10 @@ public class SkipButtonControl : MonoBehaviour
     private void Start()
     {
         IUIObject iuiObject = GetComponent(typeof(IUIObject)) as IUIObject;
-        iuiObject.AddInputDelegate(StopButtonDelegate);
+        iuiObject.AddInputDelegate(SkipButtonDelegate);
     }
 
-    private void StopButtonDelegate(ref POINTER_INFO ptr)
+    private void SkipButtonDelegate(ref POINTER_INFO ptr)
     {
         if (ptr.evt != POINTER_INFO.INPUT_EVENT.PRESS) return;
         // Latches after the first press, so later presses never raise the skip event again for

@@ -7,10 +7,10 @@ public class World_1_ButtonControl : MonoBehaviour
     void Start()
     {
 		IUIObject mytarget = (IUIObject)GetComponent(typeof(IUIObject));
-		mytarget.AddInputDelegate(PlayButtonDelegate);
+		mytarget.AddInputDelegate(WorldButtonDelegate);
 	}
 
-    void PlayButtonDelegate(ref POINTER_INFO ptr)
+    void WorldButtonDelegate(ref POINTER_INFO ptr)
     {
         if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.WorldSelection)
         {

@@ -7,10 +7,10 @@ public class YesButtonControl : MonoBehaviour
     void Start()
     {
 		IUIObject mytarget = (IUIObject)GetComponent(typeof(IUIObject));
-		mytarget.AddInputDelegate(OptionsButtonDelegate);
+		mytarget.AddInputDelegate(YesButtonDelegate);
 	}
 
-    void OptionsButtonDelegate(ref POINTER_INFO ptr)
+    void YesButtonDelegate(ref POINTER_INFO ptr)
     {
         if(ptr.evt == POINTER_INFO.INPUT_EVENT.RELEASE && MainMenuGuiManager.Instance.menuState == MainMenuGuiManager.MenuState.ResetGame)
         {
