@@ -17,9 +17,9 @@ public class BackButtonPanelControl : MonoBehaviour
 	private void Awake()
 	{
 		_panel = GetComponent<UIPanel>();
-        // Index 3 is Dismiss Back in EZ GUI's transition order, the same transition FadeOutPanel
-        // plays, so the panel is parked only after it is dismissed.
-        EZTransition t = _panel.GetTransition(3);
+        // Dismiss Back is the same transition FadeOutPanel plays, so the panel is parked only after
+        // it is dismissed.
+        EZTransition t = _panel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
         t.AddTransitionEndDelegate(TransitionComplete);
 	}
 	

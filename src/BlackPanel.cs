@@ -26,9 +26,9 @@ public class BlackPanel : MonoBehaviour
 	private void Awake()
 	{
 		_optionsPanel = GetComponent<UIPanel>();
-        // Index 1 is Bring In Back, the transition FadeOutPanel plays on return to Default, so the
-        // panel is parked only when dimming is fully removed.
-        EZTransition t = _optionsPanel.GetTransition(1);
+        // Bring In Back is the transition FadeOutPanel plays on return to Default, so the panel is
+        // parked only when dimming is fully removed.
+        EZTransition t = _optionsPanel.GetTransition(UIPanelManager.SHOW_MODE.BringInBack);
         t.AddTransitionEndDelegate(TransitionComplete);
 
 	    // Read in Awake, before any menu event can change the fog, so the scene's own value is

@@ -9,7 +9,7 @@ public class OptionsPanel : MonoBehaviour
 		private void Awake ()
 		{
 				_optionsPanel = GetComponent<UIPanel> ();
-				EZTransition trans = _optionsPanel.GetTransition (1);
+				EZTransition trans = _optionsPanel.GetTransition(UIPanelManager.SHOW_MODE.BringInBack);
 				trans.AddTransitionEndDelegate (TransitionComplete);
 		}
 	

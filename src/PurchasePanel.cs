@@ -9,7 +9,7 @@ public class PurchasePanel : MonoBehaviour
 		private void Awake ()
 		{
 				_purchasePanel = GetComponent<UIPanel> ();
-				EZTransition trans = _purchasePanel.GetTransition (3);
+				EZTransition trans = _purchasePanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
 				trans.AddTransitionEndDelegate (TransitionComplete);
 		}
 	

@@ -9,7 +9,7 @@ public class QuitGamePanel : MonoBehaviour
 		private void Awake ()
 		{
 				_quitPanel = GetComponent<UIPanel> ();
-				EZTransition trans = _quitPanel.GetTransition (3);
+				EZTransition trans = _quitPanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
 				trans.AddTransitionEndDelegate (TransitionComplete);
 		}
 	

@@ -11,7 +11,7 @@ public class RemoveAdPanel : MonoBehaviour
     {
 		_removeAdPanel = GetComponent<UIPanel>();
 
-		EZTransition trans = _removeAdPanel.GetTransition(3);
+		EZTransition trans = _removeAdPanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
 		trans.AddTransitionEndDelegate(TransitionComplete);
 	}
 

@@ -11,7 +11,7 @@ public class ResetPanel : MonoBehaviour
     {
         _resetPanel = GetComponent<UIPanel>();
 
-		EZTransition trans = _resetPanel.GetTransition(3);
+		EZTransition trans = _resetPanel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
 		trans.AddTransitionEndDelegate(TransitionComplete);
 	}
 

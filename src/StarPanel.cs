@@ -12,7 +12,7 @@ public class StarPanel : MonoBehaviour
         _starPanel = GetComponent<UIPanel>();
 
         EZTransition _trans =
-            _starPanel.GetTransition(0);	// get first transition
+            _starPanel.GetTransition(UIPanelManager.SHOW_MODE.BringInForward);
         _trans.AddTransitionEndDelegate(TransitionComplete);
     }
 

@@ -13,7 +13,7 @@ public class TutorialPanelControl : MonoBehaviour
     {
         _panel = GetComponent<UIPanel>();
         EZTransition _trans =
-            _panel.GetTransition(3);	// get fourth transition
+            _panel.GetTransition(UIPanelManager.SHOW_MODE.DismissBack);
         _trans.AddTransitionEndDelegate(TransitionComplete);
         _levelStarted = false;
     }
