@@ -80,13 +80,12 @@ public class TopplePlatform : MonoBehaviour
 			if(useDefaultCurveFor_Y_Position)
 			{
 				platformYPos = globalAnimationCurve.Evaluate(_t) * yPositionRange;
-				platformXPos = (useDefaultCurveFor_Z_Position ? globalAnimationCurve : zAnimationCurve).Evaluate(_t) * xPositionRange;
 			}
 			else
 			{
 				platformYPos = yAnimationCurve.Evaluate(_t) * yPositionRange;
-				platformXPos = (useDefaultCurveFor_Z_Position ? globalAnimationCurve : zAnimationCurve).Evaluate(_t) * xPositionRange;
 			}
+			platformXPos = (useDefaultCurveFor_Z_Position ? globalAnimationCurve : zAnimationCurve).Evaluate(_t) * xPositionRange;
 
 			meshXRot = shakeAnimation.Evaluate(_t * shakeSpeed) * shakeAmount;
 			
