@@ -97,6 +97,8 @@ public class PlayerInput : MonoBehaviour
 	// Check for joysticks
 	private IEnumerator CheckForControllers()
 	{
+		// The first check waits a frame, until the level's objects have enabled and listen to OnConnectedJoystick.
+		yield return null;
 		while (true)
 		{
 			string[] controllers = Input.GetJoystickNames();

@@ -361,6 +361,17 @@ public class ServicesTests : GameTest
 		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
 	}
 
+	// A gamepad already connected when the level loads hides the level's own touch Jump and Stop buttons.
+	[Fact]
+	public void J36_JoystickConnectedBeforeTheLevelHidesItsTouchButtons()
+	{
+		HostInput.SetJoysticks("Gamepad");
+		Level(5);
+		Engine.Run(1.1f);
+		Transform buttons = ((VirtualButtonOnOff)UnityEngine.Object.FindObjectOfType(typeof(VirtualButtonOnOff))).transform;
+		Assert.Equal(new[] { false, false }, buttons.Cast<Transform>().Select(b => b.gameObject.activeSelf));
+	}
+
 	[Fact]
 	public void J39_DebugOverlaysAndGizmos()
 	{
