@@ -345,31 +345,24 @@ public class ServicesTests : GameTest
 		Assert.True(Phase(TouchPhase.Moved, 250));
 	}
 
-	[Fact]
-	public void J36_JoystickHidesTouchButtonsAndKeepsTheScreenAwake()
+	// The level's own touch Jump and Stop buttons, with the gamepad plugged in during play or already connected
+	// when the level loads.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void J36_JoystickHidesTouchButtonsAndKeepsTheScreenAwake(bool connectedBeforeTheLevel)
 	{
+		if (connectedBeforeTheLevel) HostInput.SetJoysticks("Gamepad");
 		Level(5);
-		GameObject buttons = Kit.Obj("TouchButtons", null, typeof(VirtualButtonOnOff));
-		GameObject jump = Kit.Obj("JumpButton", buttons);
+		Transform buttons = ((VirtualButtonOnOff)UnityEngine.Object.FindObjectOfType(typeof(VirtualButtonOnOff))).transform;
 		HostInput.SetJoysticks("Gamepad");
 		Engine.Run(1.1f);
-		Assert.False(jump.activeSelf);
+		Assert.Equal(new[] { false, false }, buttons.Cast<Transform>().Select(b => b.gameObject.activeSelf));
 		Assert.Equal(SleepTimeout.NeverSleep, Screen.sleepTimeout);
 		HostInput.SetJoysticks();
 		Engine.Run(1.1f);
-		Assert.True(jump.activeSelf);
+		Assert.Equal(new[] { true, true }, buttons.Cast<Transform>().Select(b => b.gameObject.activeSelf));
 		Assert.Equal(SleepTimeout.SystemSetting, Screen.sleepTimeout);
-	}
-
-	// A gamepad already connected when the level loads hides the level's own touch Jump and Stop buttons.
-	[Fact]
-	public void J36_JoystickConnectedBeforeTheLevelHidesItsTouchButtons()
-	{
-		HostInput.SetJoysticks("Gamepad");
-		Level(5);
-		Engine.Run(1.1f);
-		Transform buttons = ((VirtualButtonOnOff)UnityEngine.Object.FindObjectOfType(typeof(VirtualButtonOnOff))).transform;
-		Assert.Equal(new[] { false, false }, buttons.Cast<Transform>().Select(b => b.gameObject.activeSelf));
 	}
 
 	[Fact]
